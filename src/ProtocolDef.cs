@@ -33,7 +33,8 @@ public enum RewardType
 	GetMRQD = 10,
 	GetSC = 11,
 	GetDaily = 12,
-	GetPet = 13
+	GetPet = 13,
+	GetVIP = 14
 }
 
 public enum RoomType

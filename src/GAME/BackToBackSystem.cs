@@ -98,7 +98,7 @@ namespace GAME
         {
             // This needs at least one MultipleComponent. The multiplier is only sent when the
             // target was reached; otherwise it is 1.
-            short mul = MultipleComponentManager.Components[0].multiple;
+            short mul = (short)MultipleComponentManager.Components[0].multiple;
             CmdSystem.SendCmd(CustomPacketEnum.EndGameCmd, () => new EndGameCmd()
             {
                 type = SessionAssistant.main.reachedTheTarget ? EndGameEnum.Complete : EndGameEnum.Timeout,

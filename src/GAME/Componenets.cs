@@ -663,6 +663,20 @@ namespace GAME
 
     }
 
+    /// <summary>
+    /// One seat of a room, as JoinRoomMsg carries it.
+    /// </summary>
+    public class PlayerInfo
+    {
+        public string userName;
+        public string nickname;
+        public string headurl;
+        public GenderEnum gender;
+        public string pet;
+        public string petNickName;
+        public int weight;
+    }
+
     [uFrame.Attributes.EventId(11)]
     public class JoinRoomMsg
     {
@@ -832,6 +846,259 @@ namespace GAME
             writer.Write(headimgurl);
             writer.Write(sex);
             writer.Write(isNew);
+        }
+    }
+
+    public class LogoutCmd
+    {
+        /// <summary>
+        /// Carries no fields.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+        }
+    }
+
+    public class UpdateCmd
+    {
+        public string customData;
+
+        /// <summary>
+        /// Wire layout is customData as plain JSON; unlike UpdateMsg it is not compressed.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+            customData = reader.ReadString();
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            writer.Write(customData);
+        }
+    }
+
+    public class JoinRoomCmd
+    {
+        public int roomID;
+        public RoomLevel level;
+        public RoomType type;
+
+        /// <summary>
+        /// Wire layout is Int32 roomID, then Int16 level and Int16 type. roomID 0 asks for any room.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+            roomID = reader.ReadInt32();
+            level = (RoomLevel)reader.ReadInt16();
+            type = (RoomType)reader.ReadInt16();
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            writer.Write(roomID);
+            writer.Write((short)level);
+            writer.Write((short)type);
+        }
+    }
+
+    public class LeaveRoomCmd
+    {
+        /// <summary>
+        /// Carries no fields.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+        }
+    }
+
+    public class ReadyCmd
+    {
+        /// <summary>
+        /// Carries no fields.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+        }
+    }
+
+    public class SwitchTurnCmd
+    {
+        public short round;
+
+        /// <summary>
+        /// Wire layout is Int16 round.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+            round = reader.ReadInt16();
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            writer.Write(round);
+        }
+    }
+
+    public class SaveDataCmd
+    {
+        public TNet.DataNode node;
+
+        /// <summary>
+        /// The node travels in TNet's DataNode format, as in GetDataMsg.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+            node = TNet.Serialization.ReadDataNode(reader);
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            TNet.Serialization.Write(writer, node);
+        }
+    }
+
+    public class GetDataCmd
+    {
+        /// <summary>
+        /// Carries no fields.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+        }
+    }
+
+    public class EndGameCmd
+    {
+        public EndGameEnum type;
+        public short multiple;
+
+        /// <summary>
+        /// Wire layout is Int16 type, then Int16 multiple.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+            type = (EndGameEnum)reader.ReadInt16();
+            multiple = reader.ReadInt16();
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            writer.Write((short)type);
+            writer.Write(multiple);
+        }
+    }
+
+    public class GetRewardCmd
+    {
+        public RewardType type;
+        public int param;
+
+        /// <summary>
+        /// Wire layout is Int16 type, then Int32 param.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+            type = (RewardType)reader.ReadInt16();
+            param = reader.ReadInt32();
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            writer.Write((short)type);
+            writer.Write(param);
+        }
+    }
+
+    public class GetOrderInfoCmd
+    {
+        public int money;
+        public int param;
+
+        /// <summary>
+        /// Wire layout is Int32 money, then Int32 param.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+            money = reader.ReadInt32();
+            param = reader.ReadInt32();
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            writer.Write(money);
+            writer.Write(param);
+        }
+    }
+
+    public class FeedPetCmd
+    {
+        public int id;
+        public int index;
+
+        /// <summary>
+        /// Wire layout is Int32 id, then Int32 index.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+            id = reader.ReadInt32();
+            index = reader.ReadInt32();
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            writer.Write(id);
+            writer.Write(index);
+        }
+    }
+
+    public class RenamePetCmd
+    {
+        public long id;
+        public string name;
+
+        /// <summary>
+        /// Wire layout is Int64 id, then name.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+            id = reader.ReadInt64();
+            name = reader.ReadString();
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
+            writer.Write(id);
+            writer.Write(name);
+        }
+    }
+
+    public class LeaderboardCmd
+    {
+        /// <summary>
+        /// Carries no fields.
+        /// </summary>
+        public void Read(System.IO.BinaryReader reader)
+        {
+        }
+
+        public void Write(System.IO.BinaryWriter writer)
+        {
         }
     }
 

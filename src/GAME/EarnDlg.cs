@@ -72,10 +72,10 @@ namespace GAME
                     // culture.
                     group.numberText.text = string.Format("+{0:N0}", value.CurrentValue);
                     break;
-                case ItemType.Cat:
-                case ItemType.Dog:
-                case ItemType.Rabbit:
-                case ItemType.Monkey:
+                case ItemType.pet1:
+                case ItemType.pet2:
+                case ItemType.pet3:
+                case ItemType.pet4:
                     group.numberText.text = value.CurrentValue + "公斤";
                     break;
                 default:
@@ -86,10 +86,10 @@ namespace GAME
 
             switch (group.item)
             {
-                case ItemType.Cat:
-                case ItemType.Dog:
-                case ItemType.Rabbit:
-                case ItemType.Monkey:
+                case ItemType.pet1:
+                case ItemType.pet2:
+                case ItemType.pet3:
+                case ItemType.pet4:
                     // Pet item values are offset by 11 into PET_NICKNAMES and pets; other items
                     // are offset by 1 into ITEM_NAMES and icons. Scaling to zero hides the image
                     // that is not used.

@@ -1,4 +1,3 @@
-using Kernel;
 using UniRx;
 using UnityEngine;
 using System;

@@ -116,7 +116,7 @@ namespace GAME  {
 
 
 
-			this.PropertyChangedEvent(Group => Group.currentPlayerObservable, FaceToFaceSystemFaceToFaceCurrentPlayerChangedFilter);
+			this.PropertyChangedEvent((FaceToFace Group) => Group.currentPlayerObservable, FaceToFaceSystemFaceToFaceCurrentPlayerChangedFilter);
 
 
 

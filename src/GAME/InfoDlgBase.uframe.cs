@@ -38,64 +38,64 @@ namespace GAME
         /// These fields stay null until Setup assigns them. Code that reads a manager before Setup
         /// runs gets null.
         /// </summary>
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::YYYCoinLabel> _YYYCoinLabelManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<YYYCoinLabel> _YYYCoinLabelManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::ContinuousDays> _ContinuousDaysManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<ContinuousDays> _ContinuousDaysManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::PayYYYButton> _PayYYYButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<PayYYYButton> _PayYYYButtonManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::WeightShow> _WeightShowManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<WeightShow> _WeightShowManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::TipText> _TipTextManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<TipText> _TipTextManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::LeftTimes> _LeftTimesManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<LeftTimes> _LeftTimesManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::TestField> _TestFieldManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<TestField> _TestFieldManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::BuyButton> _BuyButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<BuyButton> _BuyButtonManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::FightPetIcon> _FightPetIconManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<FightPetIcon> _FightPetIconManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::RankCell> _RankCellManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<RankCell> _RankCellManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::ClickOnceButton> _ClickOnceButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<ClickOnceButton> _ClickOnceButtonManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::Tree> _TreeManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<Tree> _TreeManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::PetInfo> _PetInfoManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<PetInfo> _PetInfoManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::FightPetInfo> _FightPetInfoManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<FightPetInfo> _FightPetInfoManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::BombSelector> _BombSelectorManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<BombSelector> _BombSelectorManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::PopupInfoPanel> _PopupInfoPanelManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<PopupInfoPanel> _PopupInfoPanelManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::VideoAdButton> _VideoAdButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<VideoAdButton> _VideoAdButtonManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::GetRewardButton> _GetRewardButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<GetRewardButton> _GetRewardButtonManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::NormalTab> _NormalTabManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<NormalTab> _NormalTabManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::VipTip> _VipTipManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<VipTip> _VipTipManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::TestMixButton> _TestMixButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<TestMixButton> _TestMixButtonManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::BuyPetButton> _BuyPetButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<BuyPetButton> _BuyPetButtonManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::NormalButton> _NormalButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<NormalButton> _NormalButtonManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::FeedPetButton> _FeedPetButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<FeedPetButton> _FeedPetButtonManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::RewardShow> _RewardShowManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<RewardShow> _RewardShowManager;
          
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::PayYYYButtonComponent> _PayYYYButtonComponentManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<PayYYYButtonComponent> _PayYYYButtonComponentManager;
 
          
         /// <summary>
         /// The public setters let outside code replace a manager. Setup overwrites every one of
         /// them, so a value assigned earlier does not survive Setup.
         /// </summary>
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::YYYCoinLabel> YYYCoinLabelManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<YYYCoinLabel> YYYCoinLabelManager
         {
             get
             {
@@ -108,7 +108,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::ContinuousDays> ContinuousDaysManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<ContinuousDays> ContinuousDaysManager
         {
             get
             {
@@ -121,7 +121,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::PayYYYButton> PayYYYButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<PayYYYButton> PayYYYButtonManager
         {
             get
             {
@@ -134,7 +134,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::WeightShow> WeightShowManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<WeightShow> WeightShowManager
         {
             get
             {
@@ -147,7 +147,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::TipText> TipTextManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<TipText> TipTextManager
         {
             get
             {
@@ -160,7 +160,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::LeftTimes> LeftTimesManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<LeftTimes> LeftTimesManager
         {
             get
             {
@@ -173,7 +173,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::TestField> TestFieldManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<TestField> TestFieldManager
         {
             get
             {
@@ -186,7 +186,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::BuyButton> BuyButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<BuyButton> BuyButtonManager
         {
             get
             {
@@ -199,7 +199,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::FightPetIcon> FightPetIconManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<FightPetIcon> FightPetIconManager
         {
             get
             {
@@ -212,7 +212,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::RankCell> RankCellManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<RankCell> RankCellManager
         {
             get
             {
@@ -225,7 +225,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::ClickOnceButton> ClickOnceButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<ClickOnceButton> ClickOnceButtonManager
         {
             get
             {
@@ -238,7 +238,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::Tree> TreeManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<Tree> TreeManager
         {
             get
             {
@@ -251,7 +251,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::PetInfo> PetInfoManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<PetInfo> PetInfoManager
         {
             get
             {
@@ -264,7 +264,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::FightPetInfo> FightPetInfoManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<FightPetInfo> FightPetInfoManager
         {
             get
             {
@@ -277,7 +277,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::BombSelector> BombSelectorManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<BombSelector> BombSelectorManager
         {
             get
             {
@@ -290,7 +290,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::PopupInfoPanel> PopupInfoPanelManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<PopupInfoPanel> PopupInfoPanelManager
         {
             get
             {
@@ -303,7 +303,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::VideoAdButton> VideoAdButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<VideoAdButton> VideoAdButtonManager
         {
             get
             {
@@ -316,7 +316,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::GetRewardButton> GetRewardButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<GetRewardButton> GetRewardButtonManager
         {
             get
             {
@@ -329,7 +329,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::NormalTab> NormalTabManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<NormalTab> NormalTabManager
         {
             get
             {
@@ -342,7 +342,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::VipTip> VipTipManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<VipTip> VipTipManager
         {
             get
             {
@@ -355,7 +355,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::TestMixButton> TestMixButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<TestMixButton> TestMixButtonManager
         {
             get
             {
@@ -368,7 +368,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::BuyPetButton> BuyPetButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<BuyPetButton> BuyPetButtonManager
         {
             get
             {
@@ -381,7 +381,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::NormalButton> NormalButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<NormalButton> NormalButtonManager
         {
             get
             {
@@ -394,7 +394,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::FeedPetButton> FeedPetButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<FeedPetButton> FeedPetButtonManager
         {
             get
             {
@@ -407,7 +407,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::RewardShow> RewardShowManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<RewardShow> RewardShowManager
         {
             get
             {
@@ -420,7 +420,7 @@ namespace GAME
         }
 
          
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::PayYYYButtonComponent> PayYYYButtonComponentManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<PayYYYButtonComponent> PayYYYButtonComponentManager
         {
             get
             {
@@ -442,37 +442,37 @@ namespace GAME
             base.Setup();
 
             // Register all components 
-            YYYCoinLabelManager = this.ComponentSystem.RegisterComponent<global::YYYCoinLabel>(28);
+            YYYCoinLabelManager = this.ComponentSystem.RegisterComponent<YYYCoinLabel>(28);
             // IntroductionDlgBase registers the same types with the same integer arguments. If a
             // number changes here, change it there as well so both systems register each type the
             // same way.
-            ContinuousDaysManager = this.ComponentSystem.RegisterComponent<global::ContinuousDays>(41);
+            ContinuousDaysManager = this.ComponentSystem.RegisterComponent<ContinuousDays>(41);
             // PayYYYButton is the only type registered as a group, through PayYYYButtonGroup with
             // argument 0. Every other type uses RegisterComponent.
-            PayYYYButtonManager = this.ComponentSystem.RegisterGroup<global::PayYYYButtonGroup, global::PayYYYButton>(0);
-            WeightShowManager = this.ComponentSystem.RegisterComponent<global::WeightShow>(41);
-            TipTextManager = this.ComponentSystem.RegisterComponent<global::TipText>(26);
-            LeftTimesManager = this.ComponentSystem.RegisterComponent<global::LeftTimes>(42);
-            TestFieldManager = this.ComponentSystem.RegisterComponent<global::TestField>(64);
-            BuyButtonManager = this.ComponentSystem.RegisterComponent<global::BuyButton>(36);
-            FightPetIconManager = this.ComponentSystem.RegisterComponent<global::FightPetIcon>(66);
-            RankCellManager = this.ComponentSystem.RegisterComponent<global::RankCell>(54);
-            ClickOnceButtonManager = this.ComponentSystem.RegisterComponent<global::ClickOnceButton>(49);
-            TreeManager = this.ComponentSystem.RegisterComponent<global::Tree>(40);
-            PetInfoManager = this.ComponentSystem.RegisterComponent<global::PetInfo>(37);
-            FightPetInfoManager = this.ComponentSystem.RegisterComponent<global::FightPetInfo>(40);
-            BombSelectorManager = this.ComponentSystem.RegisterComponent<global::BombSelector>(62);
-            PopupInfoPanelManager = this.ComponentSystem.RegisterComponent<global::PopupInfoPanel>(42);
-            VideoAdButtonManager = this.ComponentSystem.RegisterComponent<global::VideoAdButton>(67);
-            GetRewardButtonManager = this.ComponentSystem.RegisterComponent<global::GetRewardButton>(30);
-            NormalTabManager = this.ComponentSystem.RegisterComponent<global::NormalTab>(61);
-            VipTipManager = this.ComponentSystem.RegisterComponent<global::VipTip>(57);
-            TestMixButtonManager = this.ComponentSystem.RegisterComponent<global::TestMixButton>(63);
-            BuyPetButtonManager = this.ComponentSystem.RegisterComponent<global::BuyPetButton>(38);
-            NormalButtonManager = this.ComponentSystem.RegisterComponent<global::NormalButton>(11);
-            FeedPetButtonManager = this.ComponentSystem.RegisterComponent<global::FeedPetButton>(39);
-            RewardShowManager = this.ComponentSystem.RegisterComponent<global::RewardShow>(43);
-            PayYYYButtonComponentManager = this.ComponentSystem.RegisterComponent<global::PayYYYButtonComponent>(33);
+            PayYYYButtonManager = this.ComponentSystem.RegisterGroup<global::PayYYYButtonGroup, PayYYYButton>(0);
+            WeightShowManager = this.ComponentSystem.RegisterComponent<WeightShow>(41);
+            TipTextManager = this.ComponentSystem.RegisterComponent<TipText>(26);
+            LeftTimesManager = this.ComponentSystem.RegisterComponent<LeftTimes>(42);
+            TestFieldManager = this.ComponentSystem.RegisterComponent<TestField>(64);
+            BuyButtonManager = this.ComponentSystem.RegisterComponent<BuyButton>(36);
+            FightPetIconManager = this.ComponentSystem.RegisterComponent<FightPetIcon>(66);
+            RankCellManager = this.ComponentSystem.RegisterComponent<RankCell>(54);
+            ClickOnceButtonManager = this.ComponentSystem.RegisterComponent<ClickOnceButton>(49);
+            TreeManager = this.ComponentSystem.RegisterComponent<Tree>(40);
+            PetInfoManager = this.ComponentSystem.RegisterComponent<PetInfo>(37);
+            FightPetInfoManager = this.ComponentSystem.RegisterComponent<FightPetInfo>(40);
+            BombSelectorManager = this.ComponentSystem.RegisterComponent<BombSelector>(62);
+            PopupInfoPanelManager = this.ComponentSystem.RegisterComponent<PopupInfoPanel>(42);
+            VideoAdButtonManager = this.ComponentSystem.RegisterComponent<VideoAdButton>(67);
+            GetRewardButtonManager = this.ComponentSystem.RegisterComponent<GetRewardButton>(30);
+            NormalTabManager = this.ComponentSystem.RegisterComponent<NormalTab>(61);
+            VipTipManager = this.ComponentSystem.RegisterComponent<VipTip>(57);
+            TestMixButtonManager = this.ComponentSystem.RegisterComponent<TestMixButton>(63);
+            BuyPetButtonManager = this.ComponentSystem.RegisterComponent<BuyPetButton>(38);
+            NormalButtonManager = this.ComponentSystem.RegisterComponent<NormalButton>(11);
+            FeedPetButtonManager = this.ComponentSystem.RegisterComponent<FeedPetButton>(39);
+            RewardShowManager = this.ComponentSystem.RegisterComponent<RewardShow>(43);
+            PayYYYButtonComponentManager = this.ComponentSystem.RegisterComponent<PayYYYButtonComponent>(33);
 
             // Register all events & commands
             this.OnEvent<global::EnableDispatcher>().Subscribe(_=>InfoDlgPopupInfoPanelOnEnableFilter(_)).DisposeWith(this);
@@ -482,7 +482,7 @@ namespace GAME
         /// This handler is empty here. An override runs only for entities that have a
         /// PopupInfoPanel whose Enabled flag is true when the event is handled.
         /// </summary>
-        protected virtual void InfoDlgPopupInfoPanelOnEnableHandler(global::EnableDispatcher data, global::PopupInfoPanel source)
+        protected virtual void InfoDlgPopupInfoPanelOnEnableHandler(global::EnableDispatcher data, PopupInfoPanel source)
         {
         }
         

@@ -38,39 +38,39 @@ namespace GAME
         /// These fields stay null until Setup assigns them. Reading a manager before Setup gives
         /// null.
         /// </summary>
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::YYYCoinLabel> _YYYCoinLabelManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::ContinuousDays> _ContinuousDaysManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::PayYYYButton> _PayYYYButtonManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::WeightShow> _WeightShowManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::TipText> _TipTextManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::LeftTimes> _LeftTimesManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::TestField> _TestFieldManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::BuyButton> _BuyButtonManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::FightPetIcon> _FightPetIconManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::RankCell> _RankCellManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::ClickOnceButton> _ClickOnceButtonManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::Tree> _TreeManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::PetInfo> _PetInfoManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::FightPetInfo> _FightPetInfoManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::BombSelector> _BombSelectorManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::PopupInfoPanel> _PopupInfoPanelManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::VideoAdButton> _VideoAdButtonManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::GetRewardButton> _GetRewardButtonManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::NormalTab> _NormalTabManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::VipTip> _VipTipManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::TestMixButton> _TestMixButtonManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::BuyPetButton> _BuyPetButtonManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::NormalButton> _NormalButtonManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::FeedPetButton> _FeedPetButtonManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::RewardShow> _RewardShowManager;
-        private global::uFrame.ECS.IEcsComponentManagerOf<global::PayYYYButtonComponent> _PayYYYButtonComponentManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<YYYCoinLabel> _YYYCoinLabelManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<ContinuousDays> _ContinuousDaysManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<PayYYYButton> _PayYYYButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<WeightShow> _WeightShowManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<TipText> _TipTextManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<LeftTimes> _LeftTimesManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<TestField> _TestFieldManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<BuyButton> _BuyButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<FightPetIcon> _FightPetIconManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<RankCell> _RankCellManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<ClickOnceButton> _ClickOnceButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<Tree> _TreeManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<PetInfo> _PetInfoManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<FightPetInfo> _FightPetInfoManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<BombSelector> _BombSelectorManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<PopupInfoPanel> _PopupInfoPanelManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<VideoAdButton> _VideoAdButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<GetRewardButton> _GetRewardButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<NormalTab> _NormalTabManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<VipTip> _VipTipManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<TestMixButton> _TestMixButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<BuyPetButton> _BuyPetButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<NormalButton> _NormalButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<FeedPetButton> _FeedPetButtonManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<RewardShow> _RewardShowManager;
+        private global::uFrame.ECS.IEcsComponentManagerOf<PayYYYButtonComponent> _PayYYYButtonComponentManager;
 
         
         /// <summary>
         /// The public setters allow a manager to be replaced from outside. Setup assigns all of
         /// them again, so a replacement made before Setup is lost.
         /// </summary>
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::YYYCoinLabel> YYYCoinLabelManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<YYYCoinLabel> YYYCoinLabelManager
         {
             get
             {
@@ -83,7 +83,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::ContinuousDays> ContinuousDaysManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<ContinuousDays> ContinuousDaysManager
         {
             get
             {
@@ -96,7 +96,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::PayYYYButton> PayYYYButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<PayYYYButton> PayYYYButtonManager
         {
             get
             {
@@ -109,7 +109,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::WeightShow> WeightShowManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<WeightShow> WeightShowManager
         {
             get
             {
@@ -122,7 +122,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::TipText> TipTextManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<TipText> TipTextManager
         {
             get
             {
@@ -135,7 +135,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::LeftTimes> LeftTimesManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<LeftTimes> LeftTimesManager
         {
             get
             {
@@ -148,7 +148,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::TestField> TestFieldManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<TestField> TestFieldManager
         {
             get
             {
@@ -161,7 +161,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::BuyButton> BuyButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<BuyButton> BuyButtonManager
         {
             get
             {
@@ -174,7 +174,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::FightPetIcon> FightPetIconManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<FightPetIcon> FightPetIconManager
         {
             get
             {
@@ -187,7 +187,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::RankCell> RankCellManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<RankCell> RankCellManager
         {
             get
             {
@@ -200,7 +200,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::ClickOnceButton> ClickOnceButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<ClickOnceButton> ClickOnceButtonManager
         {
             get
             {
@@ -213,7 +213,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::Tree> TreeManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<Tree> TreeManager
         {
             get
             {
@@ -226,7 +226,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::PetInfo> PetInfoManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<PetInfo> PetInfoManager
         {
             get
             {
@@ -239,7 +239,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::FightPetInfo> FightPetInfoManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<FightPetInfo> FightPetInfoManager
         {
             get
             {
@@ -252,7 +252,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::BombSelector> BombSelectorManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<BombSelector> BombSelectorManager
         {
             get
             {
@@ -265,7 +265,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::PopupInfoPanel> PopupInfoPanelManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<PopupInfoPanel> PopupInfoPanelManager
         {
             get
             {
@@ -278,7 +278,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::VideoAdButton> VideoAdButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<VideoAdButton> VideoAdButtonManager
         {
             get
             {
@@ -291,7 +291,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::GetRewardButton> GetRewardButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<GetRewardButton> GetRewardButtonManager
         {
             get
             {
@@ -304,7 +304,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::NormalTab> NormalTabManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<NormalTab> NormalTabManager
         {
             get
             {
@@ -317,7 +317,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::VipTip> VipTipManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<VipTip> VipTipManager
         {
             get
             {
@@ -330,7 +330,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::TestMixButton> TestMixButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<TestMixButton> TestMixButtonManager
         {
             get
             {
@@ -343,7 +343,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::BuyPetButton> BuyPetButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<BuyPetButton> BuyPetButtonManager
         {
             get
             {
@@ -356,7 +356,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::NormalButton> NormalButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<NormalButton> NormalButtonManager
         {
             get
             {
@@ -369,7 +369,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::FeedPetButton> FeedPetButtonManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<FeedPetButton> FeedPetButtonManager
         {
             get
             {
@@ -382,7 +382,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::RewardShow> RewardShowManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<RewardShow> RewardShowManager
         {
             get
             {
@@ -395,7 +395,7 @@ namespace GAME
         }
 
         
-        public global::uFrame.ECS.IEcsComponentManagerOf<global::PayYYYButtonComponent> PayYYYButtonComponentManager
+        public global::uFrame.ECS.IEcsComponentManagerOf<PayYYYButtonComponent> PayYYYButtonComponentManager
         {
             get
             {
@@ -417,46 +417,46 @@ namespace GAME
             base.Setup();
 
             // Register all components 
-            YYYCoinLabelManager = this.ComponentSystem.RegisterComponent<global::YYYCoinLabel>(28);
+            YYYCoinLabelManager = this.ComponentSystem.RegisterComponent<YYYCoinLabel>(28);
             // InfoDlgBase registers these types with the same integer arguments. Keep the two
             // lists matching when either one changes.
-            ContinuousDaysManager = this.ComponentSystem.RegisterComponent<global::ContinuousDays>(41);
+            ContinuousDaysManager = this.ComponentSystem.RegisterComponent<ContinuousDays>(41);
             // PayYYYButton is registered as a group through PayYYYButtonGroup with argument 0. All
             // the other types are registered as single components.
-            PayYYYButtonManager = this.ComponentSystem.RegisterGroup<global::PayYYYButtonGroup, global::PayYYYButton>(0);
-            WeightShowManager = this.ComponentSystem.RegisterComponent<global::WeightShow>(41);
-            TipTextManager = this.ComponentSystem.RegisterComponent<global::TipText>(26);
-            LeftTimesManager = this.ComponentSystem.RegisterComponent<global::LeftTimes>(42);
-            TestFieldManager = this.ComponentSystem.RegisterComponent<global::TestField>(64);
-            BuyButtonManager = this.ComponentSystem.RegisterComponent<global::BuyButton>(36);
-            FightPetIconManager = this.ComponentSystem.RegisterComponent<global::FightPetIcon>(66);
-            RankCellManager = this.ComponentSystem.RegisterComponent<global::RankCell>(54);
-            ClickOnceButtonManager = this.ComponentSystem.RegisterComponent<global::ClickOnceButton>(49);
-            TreeManager = this.ComponentSystem.RegisterComponent<global::Tree>(40);
-            PetInfoManager = this.ComponentSystem.RegisterComponent<global::PetInfo>(37);
-            FightPetInfoManager = this.ComponentSystem.RegisterComponent<global::FightPetInfo>(40);
-            BombSelectorManager = this.ComponentSystem.RegisterComponent<global::BombSelector>(62);
-            PopupInfoPanelManager = this.ComponentSystem.RegisterComponent<global::PopupInfoPanel>(42);
-            VideoAdButtonManager = this.ComponentSystem.RegisterComponent<global::VideoAdButton>(67);
-            GetRewardButtonManager = this.ComponentSystem.RegisterComponent<global::GetRewardButton>(30);
-            NormalTabManager = this.ComponentSystem.RegisterComponent<global::NormalTab>(61);
-            VipTipManager = this.ComponentSystem.RegisterComponent<global::VipTip>(57);
-            TestMixButtonManager = this.ComponentSystem.RegisterComponent<global::TestMixButton>(63);
-            BuyPetButtonManager = this.ComponentSystem.RegisterComponent<global::BuyPetButton>(38);
-            NormalButtonManager = this.ComponentSystem.RegisterComponent<global::NormalButton>(11);
-            FeedPetButtonManager = this.ComponentSystem.RegisterComponent<global::FeedPetButton>(39);
-            RewardShowManager = this.ComponentSystem.RegisterComponent<global::RewardShow>(43);
-            PayYYYButtonComponentManager = this.ComponentSystem.RegisterComponent<global::PayYYYButtonComponent>(33);
+            PayYYYButtonManager = this.ComponentSystem.RegisterGroup<global::PayYYYButtonGroup, PayYYYButton>(0);
+            WeightShowManager = this.ComponentSystem.RegisterComponent<WeightShow>(41);
+            TipTextManager = this.ComponentSystem.RegisterComponent<TipText>(26);
+            LeftTimesManager = this.ComponentSystem.RegisterComponent<LeftTimes>(42);
+            TestFieldManager = this.ComponentSystem.RegisterComponent<TestField>(64);
+            BuyButtonManager = this.ComponentSystem.RegisterComponent<BuyButton>(36);
+            FightPetIconManager = this.ComponentSystem.RegisterComponent<FightPetIcon>(66);
+            RankCellManager = this.ComponentSystem.RegisterComponent<RankCell>(54);
+            ClickOnceButtonManager = this.ComponentSystem.RegisterComponent<ClickOnceButton>(49);
+            TreeManager = this.ComponentSystem.RegisterComponent<Tree>(40);
+            PetInfoManager = this.ComponentSystem.RegisterComponent<PetInfo>(37);
+            FightPetInfoManager = this.ComponentSystem.RegisterComponent<FightPetInfo>(40);
+            BombSelectorManager = this.ComponentSystem.RegisterComponent<BombSelector>(62);
+            PopupInfoPanelManager = this.ComponentSystem.RegisterComponent<PopupInfoPanel>(42);
+            VideoAdButtonManager = this.ComponentSystem.RegisterComponent<VideoAdButton>(67);
+            GetRewardButtonManager = this.ComponentSystem.RegisterComponent<GetRewardButton>(30);
+            NormalTabManager = this.ComponentSystem.RegisterComponent<NormalTab>(61);
+            VipTipManager = this.ComponentSystem.RegisterComponent<VipTip>(57);
+            TestMixButtonManager = this.ComponentSystem.RegisterComponent<TestMixButton>(63);
+            BuyPetButtonManager = this.ComponentSystem.RegisterComponent<BuyPetButton>(38);
+            NormalButtonManager = this.ComponentSystem.RegisterComponent<NormalButton>(11);
+            FeedPetButtonManager = this.ComponentSystem.RegisterComponent<FeedPetButton>(39);
+            RewardShowManager = this.ComponentSystem.RegisterComponent<RewardShow>(43);
+            PayYYYButtonComponentManager = this.ComponentSystem.RegisterComponent<PayYYYButtonComponent>(33);
 
             // Register all events & commands
-            this.PropertyChangedEvent<global::BombSelector, global::System.Boolean>(Group => Group.selectedObservable, IntroductionDlgBombSelectorSelectedChangedFilter, source => source.selected, true);
+            this.PropertyChangedEvent<BombSelector, global::System.Boolean>(Group => Group.selectedObservable, IntroductionDlgBombSelectorSelectedChangedFilter, source => source.selected, true);
             // Both PointerClickDispatcher subscriptions below receive every click. Each filter
             // keeps only the clicks on its own component type. An entity that has both a
             // TestMixButton and a BombSelector will therefore have both click handlers run.
             this.OnEvent<global::DisableDispatcher>().Subscribe(_=>IntroductionDlgTestFieldOnDisableFilter(_)).DisposeWith(this);
             this.OnEvent<global::uFrame.ECS.PointerClickDispatcher>().Subscribe(_=>IntroductionDlgTestMixButtonPointerClickFilter(_)).DisposeWith(this);
             this.OnEvent<global::uFrame.ECS.PointerClickDispatcher>().Subscribe(_=>IntroductionDlgBombSelectorPointerClickFilter(_)).DisposeWith(this);
-            this.OnEvent<global::SceneLoadedEvent>().Subscribe(_=>IntroductionDlgSceneLoadedEventFilter(_)).DisposeWith(this);
+            this.OnEvent<SceneLoadedEvent>().Subscribe(_=>IntroductionDlgSceneLoadedEventFilter(_)).DisposeWith(this);
             this.OnEvent<global::EnableDispatcher>().Subscribe(_=>IntroductionDlgTestFieldOnEnableFilter(_)).DisposeWith(this);
         }
 
@@ -464,7 +464,7 @@ namespace GAME
         /// This handler is empty here. group is the BombSelector that BombSelectorManager returns
         /// for data's entity. value carries the change to the Boolean selected property.
         /// </summary>
-        protected virtual void IntroductionDlgBombSelectorSelectedChanged(global::BombSelector data, global::BombSelector group, global::uFrame.ECS.PropertyChangedEvent<global::System.Boolean> value)
+        protected virtual void IntroductionDlgBombSelectorSelectedChanged(BombSelector data, BombSelector group, global::uFrame.ECS.PropertyChangedEvent<global::System.Boolean> value)
         {
         }
         
@@ -472,7 +472,7 @@ namespace GAME
         /// This runs when the selectedObservable of a BombSelector changes. The component is looked
         /// up again, so changes on a component the manager no longer returns are dropped.
         /// </summary>
-        protected void IntroductionDlgBombSelectorSelectedChangedFilter(global::BombSelector data, global::uFrame.ECS.PropertyChangedEvent<global::System.Boolean> value)
+        protected void IntroductionDlgBombSelectorSelectedChangedFilter(BombSelector data, global::uFrame.ECS.PropertyChangedEvent<global::System.Boolean> value)
         {
             var source = BombSelectorManager[data.EntityId];
             // A null lookup means the entity has no BombSelector in the manager, and the change is
@@ -494,7 +494,7 @@ namespace GAME
         /// This handler is empty here. It runs only for entities whose TestField is found by the
         /// manager and still has Enabled set to true.
         /// </summary>
-        protected virtual void IntroductionDlgTestFieldOnDisableHandler(global::DisableDispatcher data, global::TestField source)
+        protected virtual void IntroductionDlgTestFieldOnDisableHandler(global::DisableDispatcher data, TestField source)
         {
         }
         
@@ -522,7 +522,7 @@ namespace GAME
         /// This handler is empty here. data is the click event, and source is the TestMixButton on
         /// the clicked entity.
         /// </summary>
-        protected virtual void IntroductionDlgTestMixButtonPointerClickHandler(global::uFrame.ECS.PointerClickDispatcher data, global::TestMixButton source)
+        protected virtual void IntroductionDlgTestMixButtonPointerClickHandler(global::uFrame.ECS.PointerClickDispatcher data, TestMixButton source)
         {
         }
         
@@ -548,7 +548,7 @@ namespace GAME
         /// This handler is empty here. data is the click event, and source is the BombSelector on
         /// the clicked entity.
         /// </summary>
-        protected virtual void IntroductionDlgBombSelectorPointerClickHandler(global::uFrame.ECS.PointerClickDispatcher data, global::BombSelector source)
+        protected virtual void IntroductionDlgBombSelectorPointerClickHandler(global::uFrame.ECS.PointerClickDispatcher data, BombSelector source)
         {
         }
         
@@ -574,7 +574,7 @@ namespace GAME
         /// This handler is empty here. It receives every SceneLoadedEvent, with no entity or
         /// component attached.
         /// </summary>
-        protected virtual void IntroductionDlgSceneLoadedEventHandler(global::SceneLoadedEvent data)
+        protected virtual void IntroductionDlgSceneLoadedEventHandler(SceneLoadedEvent data)
         {
         }
         
@@ -582,7 +582,7 @@ namespace GAME
         /// Unlike the other filters, this one does no lookup and no Enabled check. Every scene load
         /// is passed straight through.
         /// </summary>
-        protected void IntroductionDlgSceneLoadedEventFilter(global::SceneLoadedEvent data)
+        protected void IntroductionDlgSceneLoadedEventFilter(SceneLoadedEvent data)
         {
             this.IntroductionDlgSceneLoadedEventHandler(data);
         }
@@ -591,7 +591,7 @@ namespace GAME
         /// This handler is empty here. It runs only for entities that have a TestField with Enabled
         /// set to true.
         /// </summary>
-        protected virtual void IntroductionDlgTestFieldOnEnableHandler(global::EnableDispatcher data, global::TestField source)
+        protected virtual void IntroductionDlgTestFieldOnEnableHandler(global::EnableDispatcher data, TestField source)
         {
         }
         
