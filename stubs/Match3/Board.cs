@@ -59,6 +59,7 @@ static class Match3Kit
         if (!root)
         {
             root = new GameObject("Match3");
+            UnityEngine.Object.DontDestroyOnLoad(root);
             root.AddComponent<Match3Updater>();
         }
         return root.GetComponent<T>() ?? root.AddComponent<T>();

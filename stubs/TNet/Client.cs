@@ -309,7 +309,9 @@ namespace TNet
 
         static void Ensure()
         {
-            if (!instance) instance = new GameObject("TNManager").AddComponent<TNManager>();
+            if (instance) return;
+            instance = new GameObject("TNManager").AddComponent<TNManager>();
+            DontDestroyOnLoad(instance);
         }
 
         void Update() { client.ProcessPackets(); }

@@ -178,6 +178,20 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Ends a run, as leaving play mode does: every object not kept by DontDestroyOnLoad is destroyed,
+        /// coroutines stop, and time scale and quitting start over.
+        /// </summary>
+        public static void Reset()
+        {
+            foreach (var go in GameObject.all.Where(g => g.transform.parent == null && !g.kept).ToList()) Object.DestroyImmediate(go);
+            coroutines.Clear();
+            destroyQueue.Clear();
+            behaviours.RemoveAll(b => b.destroyed);
+            Time.timeScale = 1f;
+            Application.quitting = false;
+        }
+
         /// <summary>Sends OnApplicationPause to every behaviour, as Unity does when the app is paused or resumed.</summary>
         public static void Pause(bool paused)
         {

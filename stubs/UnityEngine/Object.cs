@@ -46,6 +46,14 @@ namespace UnityEngine
             else obj.destroyed = true;
         }
 
+        /// <summary>The object's root GameObject outlives PlayerLoop.Reset.</summary>
+        public static void DontDestroyOnLoad(Object target)
+        {
+            var go = target as GameObject ?? (target as Component)?.gameObject;
+            while (go.transform.parent != null) go = go.transform.parent.gameObject;
+            go.kept = true;
+        }
+
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -62,6 +70,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
         bool _activeSelf = true;
+        internal bool kept;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)

@@ -102,12 +102,10 @@ namespace uFrame.Kernel
     {
         public virtual void Load() { }
 
-        /// <summary>Adds the system under the kernel, on a GameObject of its own.</summary>
+        /// <summary>Adds the system beside this loader, under the kernel.</summary>
         public T AddSystem<T>() where T : SystemServiceMonoBehavior
         {
-            var go = new GameObject(typeof(T).Name);
-            go.transform.SetParent(uFrameKernel.Instance.transform);
-            return go.AddComponent<T>();
+            return gameObject.AddComponent<T>();
         }
     }
 
