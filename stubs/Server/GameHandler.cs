@@ -36,6 +36,8 @@ namespace Server
 
         public object gameData { set { } }
 
+        public IEnumerable<User> Users { get { return users.Values; } }
+
         public static int Now { get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
         public static void Send(TcpPlayer player, CustomPacketEnum id, object msg)

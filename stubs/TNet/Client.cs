@@ -434,10 +434,12 @@ namespace TNet
             }) { IsBackground = true }.Start();
         }
 
+        /// <summary>The list is forgotten, so the next client to start sees it as a change.</summary>
         void OnDisable()
         {
             udp?.Close();
             udp = null;
+            knownServers = new ServerList();
         }
 
         void Update()

@@ -35,6 +35,47 @@ namespace Game.Tests
             Frames(3);
         }
 
+        /// <summary>The tip dialog, and the login and menu scenes with their buttons.</summary>
+        public static void Scenes()
+        {
+            Scene("TipDlg", root =>
+            {
+                Entity<TipText>(root).gameObject.AddComponent<UnityEngine.UI.Text>();
+                Button(root, "OnNextTipButton");
+                Button(root, "OnCloseTipButton");
+            });
+            Scene("LoginScene", root =>
+            {
+                Entity<LoginButtonComponent>(root);
+                Button(root, "OnGuestLoginButton");
+                Button(root, "OnLoginButton");
+            });
+            Scene("MenuScene", root =>
+            {
+                Entity<MenuSceneComponent>(root);
+                Button(root, "OnLogoutButton");
+            });
+        }
+
+        public static void Press(string method)
+        {
+            Click(UnityEngine.Object.FindObjectsOfType<NormalButton>().First(b => b.method == method));
+        }
+
+        public static string TipShown() { return Get<TipText>()?.GetComponent<UnityEngine.UI.Text>().text; }
+
+        /// <summary>Confirms the shown tips until one containing part is shown; false when none is.</summary>
+        public static bool ConfirmUntil(string part)
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                if (!RunUntil(() => TipShown() != null, 2)) return false;
+                if (TipShown().Contains(part)) return true;
+                Press("OnNextTipButton");
+            }
+            return false;
+        }
+
         public static bool Logged(string part) { lock (Log) return Log.Any(l => l != null && l.Contains(part)); }
 
         public static void Frames(int n = 1)
@@ -83,6 +124,7 @@ namespace Game.Tests
 
         public static void Click(Component entity)
         {
+            Frames();
             entity.GetComponent<PointerClickDispatcher>().OnPointerClick();
             Frames();
         }

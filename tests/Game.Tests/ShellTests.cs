@@ -10,23 +10,6 @@ namespace Game.Tests
     /// <summary>The start, tips, navigation and quitting: the app shell around the game.</summary>
     public class ShellTests
     {
-        static void TipScene()
-        {
-            Host.Scene("TipDlg", root =>
-            {
-                Host.Entity<TipText>(root).gameObject.AddComponent<UnityEngine.UI.Text>();
-                Host.Button(root, "OnNextTipButton");
-                Host.Button(root, "OnCloseTipButton");
-            });
-        }
-
-        static string TipShown() { return Host.Get<TipText>().GetComponent<UnityEngine.UI.Text>().text; }
-
-        static void Press(string method)
-        {
-            Host.Click(Object.FindObjectsOfType<NormalButton>().First(b => b.method == method));
-        }
-
         [Fact]
         public void StartLoadsEverySystemAndTheLoginScene()
         {
@@ -49,15 +32,15 @@ namespace Game.Tests
         [Fact]
         public void TipsQueueOnceRunTheirActionAndClose()
         {
-            Host.Start(TipScene);
-            Assert.Contains("首次进入游戏", TipShown());
+            Host.Start(Host.Scenes);
+            Assert.Contains("首次进入游戏", Host.TipShown());
             int confirmed = 0;
             TipDlg.ShowTip("A", () => confirmed++);
             TipDlg.ShowTip("A", () => confirmed += 10);
-            Press("OnNextTipButton");
+            Host.Press("OnNextTipButton");
             Assert.Equal(1, PlayerPrefs.GetInt("show_tip"));
-            Assert.Equal("A", TipShown());
-            Press("OnNextTipButton");
+            Assert.Equal("A", Host.TipShown());
+            Host.Press("OnNextTipButton");
             Assert.Equal(1, confirmed);
             Host.Frames(2);
             Assert.False(Host.Loaded("TipDlg"));
@@ -65,11 +48,11 @@ namespace Game.Tests
             TipDlg.ShowTip("B", () => confirmed = -1);
             Host.Frames(3);
             TipDlg.ShowTip("C");
-            Press("OnCloseTipButton");
+            Host.Press("OnCloseTipButton");
             Assert.False(Host.Loaded("TipDlg"));
             TipDlg.ShowTip("D");
             Host.Frames(3);
-            Assert.Equal("D", TipShown());
+            Assert.Equal("D", Host.TipShown());
             Assert.Equal(1, confirmed);
         }
 
@@ -148,13 +131,13 @@ namespace Game.Tests
         [Fact]
         public void TheBackKeyQuitsOnceConfirmed()
         {
-            Host.Start(TipScene);
-            Press("OnNextTipButton");
+            Host.Start(Host.Scenes);
+            Host.Press("OnNextTipButton");
             Input.PressKey(KeyCode.Escape);
             Host.Frames(3);
-            Assert.Equal("你确定要退出游戏吗？", TipShown());
+            Assert.Equal("你确定要退出游戏吗？", Host.TipShown());
             Assert.True(Application.isPlaying);
-            Press("OnNextTipButton");
+            Host.Press("OnNextTipButton");
             Assert.False(Application.isPlaying);
             PlayerLoop.Run();
         }
