@@ -36,14 +36,17 @@ public class LevelProfile
 public static class Level
 {
     /// <summary>
-    /// The levels of the scene loaded last, 1 to 60: plain score races, or the jam duels of the
-    /// FaceToFace scene. After Clear() the engine fills it again on its next frame.
+    /// The levels of the scenes loaded, 1 to 60: plain score races, or the jam duels while the
+    /// FaceToFace scene is loaded. After Clear() the engine fills it again on its next frame.
     /// </summary>
     public static Dictionary<int, LevelProfile> all = new Dictionary<int, LevelProfile>();
 
-    internal static void Load()
+    internal static bool duel;
+
+    internal static void Load(bool duelScene)
     {
-        bool duel = GameObject.Find("FaceToFaceScene") != null;
+        duel = duelScene;
+        all.Clear();
         for (int i = 1; i <= 60; i++)
             all[i] = new LevelProfile { level = i, target = duel ? FieldTarget.Duel : FieldTarget.None, limit = duel ? 300 : 120 };
     }
@@ -70,7 +73,11 @@ static class Match3Kit
 
 class Match3Updater : MonoBehaviour
 {
-    void Update() { if (Level.all.Count == 0) Level.Load(); }
+    void Update()
+    {
+        bool duel = GameObject.Find("FaceToFaceScene") != null;
+        if (Level.all.Count == 0 || duel != Level.duel) Level.Load(duel);
+    }
 }
 
 public class Block : MonoBehaviour { public int level; }
@@ -193,6 +200,7 @@ public class FieldAssistant : MonoBehaviour
                 slot.SetChip(color);
             }
         GameCamera.main.playing = true;
+        UIAssistant.main.ShowPage("Field");
         Match3Kit.Publish(new GameStartEvent());
         yield break;
     }

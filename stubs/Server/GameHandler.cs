@@ -37,6 +37,7 @@ namespace Server
         public object gameData { set { } }
 
         public IEnumerable<User> Users { get { return users.Values; } }
+        public IEnumerable<Room> Rooms { get { return rooms.Values; } }
 
         public static int Now { get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
@@ -99,13 +100,14 @@ namespace Server
                     foreach (DictionaryEntry e in update) user.data[e.Key] = e.Value;
                     SendUpdate(user, update.Keys.Cast<string>().ToArray());
                     break;
+                case CustomPacketEnum.GetRewardCmd:
+                    GetReward(user, Read<GetRewardCmd>(reader));
+                    break;
                 default:
-                    HandleGame(user, id, reader);
+                    HandleRoom(user, id, reader);
                     break;
             }
         }
-
-        partial void HandleGame(User user, CustomPacketEnum id, BinaryReader reader);
 
         void Login(TcpPlayer player, LoginCmd cmd)
         {

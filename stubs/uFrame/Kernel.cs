@@ -154,8 +154,10 @@ namespace uFrame.Kernel
     }
 
     /// <summary>
-    /// Loads scenes additively, one per frame. Unity would read a scene file; here a scene is a root
-    /// GameObject named after it, filled by the content the host has registered for that name.
+    /// Loads scenes additively, one at a time: a scene's objects are made in one frame, and wake when
+    /// all are made, and it counts as loaded in the next, once they have started. Unity would read a
+    /// scene file; here a scene is a root GameObject named after it, filled by the content the host
+    /// has registered for that name.
     /// </summary>
     public class SceneManagementService : SystemServiceMonoBehavior
     {
@@ -169,10 +171,14 @@ namespace uFrame.Kernel
             ScenesQueue.Add(name);
         }
 
+        SceneRoot loading;
+
         public void UnloadScene(string name)
         {
             var scene = LoadedScenes.FirstOrDefault(s => s.Name == name);
-            if (scene == null) { ScenesQueue.Remove(name); return; }
+            if (loading && loading.Name == name) { scene = loading; LoadedScenes.Add(loading); loading = null; }
+            ScenesQueue.Remove(name);
+            if (scene == null) return;
             LoadedScenes.Remove(scene);
             DestroyImmediate(((SceneRoot)scene).gameObject);
             Publish(new SceneLoaderEvent { State = SceneState.Unloaded, SceneRoot = scene, Name = name });
@@ -180,14 +186,23 @@ namespace uFrame.Kernel
 
         void Update()
         {
+            if (loading)
+            {
+                var root = loading;
+                loading = null;
+                ScenesQueue.Remove(root.Name);
+                LoadedScenes.Add(root);
+                Publish(new SceneLoaderEvent { State = SceneState.Loaded, SceneRoot = root, Name = root.Name });
+                return;
+            }
             if (ScenesQueue.Count == 0) return;
             var name = (string)ScenesQueue[0];
             Publish(new SceneLoaderEvent { State = SceneState.Loading, Name = name });
-            var root = new GameObject(name).AddComponent<SceneRoot>();
-            if (SceneContent.TryGetValue(name, out var content)) content(root.gameObject);
-            ScenesQueue.Remove(name);
-            LoadedScenes.Add(root);
-            Publish(new SceneLoaderEvent { State = SceneState.Loaded, SceneRoot = root, Name = name });
+            var go = new GameObject(name);
+            go.SetActive(false);
+            loading = go.AddComponent<SceneRoot>();
+            if (SceneContent.TryGetValue(name, out var content)) content(go);
+            go.SetActive(true);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Game.Tests
             lock (Log) Log.Clear();
             scenes?.Invoke();
             KernelScene.Build("127.0.0.1", lobbyPort);
-            Frames(3);
+            RunUntil(() => Loaded("LoginScene"));
         }
 
         /// <summary>The tip dialog, and the login and menu scenes with their buttons.</summary>
