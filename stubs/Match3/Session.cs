@@ -218,8 +218,7 @@ public class UIAssistant : MonoBehaviour
 
     public void ShowPage(string page)
     {
-        if (current == page) return;
-        if (current != "") { CPanel.Show(current, false); history.Add(current); }
+        if (current != page && current != "") { CPanel.Show(current, false); history.Add(current); }
         current = page;
         CPanel.Show(page, true);
     }

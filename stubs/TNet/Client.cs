@@ -364,8 +364,8 @@ namespace TNet
 
         public void Send(string rfcName, Target target, params object[] objs)
         {
-            if (target == Target.All) Invoke(rfcName, objs);
             TNManager.client.SendRFC(uid, rfcName, target == Target.All ? Target.Others : target, objs);
+            if (target == Target.All) Invoke(rfcName, objs);
         }
 
         public void FinalizeTransfer(int channelID, uint uid)

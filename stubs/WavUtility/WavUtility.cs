@@ -35,7 +35,7 @@ public static class WavUtility
         r.ReadBytes(22);
         int channels = r.ReadInt16();
         int frequency = r.ReadInt32();
-        r.ReadBytes(10);
+        r.ReadBytes(12);
         int count = r.ReadInt32() / 2;
         var samples = new float[count];
         for (int i = 0; i < count; i++) samples[i] = r.ReadInt16() / (float)short.MaxValue;

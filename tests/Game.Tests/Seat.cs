@@ -127,7 +127,9 @@ namespace Game.Tests
                 multiple.image1 = multiple.image2 = multiple.image3 = multiple.gameObject.AddComponent<UnityEngine.UI.Image>();
             }
             var voice = Networked<VoiceButton>(root, VoiceUid);
-            voice.gameObject.AddComponent<VoiceComponent>();
+            var microphone = voice.gameObject.AddComponent<VoiceComponent>();
+            microphone.lengthSec = 5;
+            microphone.frequency = 16000;
             voice.gameObject.AddComponent<UnityEngine.UI.Button>();
             voice.gameObject.AddComponent<PointerDownDispatcher>();
             voice.gameObject.AddComponent<PointerUpDispatcher>();
