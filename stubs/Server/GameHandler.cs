@@ -18,6 +18,11 @@ namespace Server
         public Hashtable data = new Hashtable();
         public List<Inventory> pets = new List<Inventory>();
         public TcpPlayer player;
+        public int day;
+        public Dictionary<string, int> used = new Dictionary<string, int>();
+        public Dictionary<int, string> orders = new Dictionary<int, string>();
+        public int shake;
+        public int signedDay = -2;
 
         public int Get(string key)
         {
@@ -102,6 +107,18 @@ namespace Server
                     break;
                 case CustomPacketEnum.GetRewardCmd:
                     GetReward(user, Read<GetRewardCmd>(reader));
+                    break;
+                case CustomPacketEnum.GetOrderInfoCmd:
+                    OrderInfo(user, Read<GetOrderInfoCmd>(reader));
+                    break;
+                case CustomPacketEnum.FeedPetCmd:
+                    Feed(user, Read<FeedPetCmd>(reader));
+                    break;
+                case CustomPacketEnum.RenamePetCmd:
+                    Rename(user, Read<RenamePetCmd>(reader));
+                    break;
+                case CustomPacketEnum.LeaderboardCmd:
+                    Leaderboard(user);
                     break;
                 default:
                     HandleRoom(user, id, reader);

@@ -76,6 +76,40 @@ namespace Game.Tests
             return false;
         }
 
+        public static int players;
+
+        /// <summary>Logs in as a new guest, with the pet of this index fighting (none for -1), as the shop and the pet page would give it.</summary>
+        public static void Login(ServerFixture server, Action scenes, bool withPet = true)
+        {
+            Start(scenes, server.Lobby.port);
+            PlayerPrefs.SetString("guest_id", "guest-" + ++players);
+            Xunit.Assert.True(RunUntil(() => TNetSystem.isConnected));
+            Press("OnGuestLoginButton");
+            Xunit.Assert.True(ConfirmUntil("游客账号"));
+            Press("OnNextTipButton");
+            Xunit.Assert.True(RunUntil(() => Loaded("MenuScene")));
+            if (withPet) GivePet(0);
+        }
+
+        public static void GivePet(int index)
+        {
+            int count = UserSystem.me.pets.Count;
+            CmdSystem.SendCmd(CustomPacketEnum.GetRewardCmd, () => new GetRewardCmd { type = RewardType.GetPet, param = index });
+            Xunit.Assert.True(RunUntil(() => UserSystem.me.pets.Count == count + 1));
+            var id = UserSystem.me.pets[count].id;
+            CmdSystem.SendCmd(CustomPacketEnum.UpdateCmd, () => new UpdateCmd { customData = "{\"fp\":" + id + "}" });
+            Xunit.Assert.True(RunUntil(() => UserSystem.Instance.GetFightPet()?.id == id));
+        }
+
+        /// <summary>The server sets the player's coins, as it does after a duel.</summary>
+        public static void Coins(ServerFixture server, int s)
+        {
+            var user = server.User(UserSystem.me.userName);
+            user.data["s"] = s;
+            Server.GameHandler.Send(user.player, CustomPacketEnum.UpdateMsg, new UpdateMsg { customData = "{\"s\":" + s + "}" });
+            Xunit.Assert.True(RunUntil(() => UserSystem.me.customData.QueryInt("s", 0) == s));
+        }
+
         public static bool Logged(string part) { lock (Log) return Log.Any(l => l != null && l.Contains(part)); }
 
         public static void Frames(int n = 1)
@@ -129,9 +163,11 @@ namespace Game.Tests
             Frames();
         }
 
-        public static T Get<T>() where T : IEcsComponent
+        public static T Get<T>(Func<T, bool> fits = null) where T : IEcsComponent
         {
-            return EcsComponentService.Instance.RegisterComponent<T>(0).Components.FirstOrDefault();
+            return EcsComponentService.Instance.RegisterComponent<T>(0).Components.FirstOrDefault(c => fits == null || fits(c));
         }
+
+        public static int Sent(string cmd) { lock (Log) return Log.Count(l => l == "[Send] " + cmd); }
     }
 }

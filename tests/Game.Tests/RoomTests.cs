@@ -12,34 +12,16 @@ namespace Game.Tests
     public class RoomTests : IClassFixture<ServerFixture>
     {
         readonly ServerFixture server;
-        static int players;
 
         public RoomTests(ServerFixture server) { this.server = server; }
 
-        /// <summary>Logs in as a guest, with Pet1 fighting as the shop and the pet page would give it.</summary>
-        void Login(bool withPet = true)
-        {
-            Host.Start(Duel.Scenes, server.Lobby.port);
-            PlayerPrefs.SetString("guest_id", "guest-" + ++players);
-            Assert.True(Host.RunUntil(() => TNetSystem.isConnected));
-            Host.Press("OnGuestLoginButton");
-            Assert.True(Host.ConfirmUntil("游客账号"));
-            Host.Press("OnNextTipButton");
-            Assert.True(Host.RunUntil(() => Host.Loaded("MenuScene")));
-            if (withPet) GivePet();
-        }
+        void Login(bool withPet = true) { Host.Login(server, Duel.Scenes, withPet); }
 
-        static void GivePet()
-        {
-            CmdSystem.SendCmd(CustomPacketEnum.GetRewardCmd, () => new GetRewardCmd { type = RewardType.GetPet, param = 0 });
-            Assert.True(Host.RunUntil(() => UserSystem.me.pets.Count == 1));
-            CmdSystem.SendCmd(CustomPacketEnum.UpdateCmd, () => new UpdateCmd { customData = "{\"fp\":" + UserSystem.me.pets[0].id + "}" });
-            Assert.True(Host.RunUntil(() => UserSystem.Instance.GetFightPet() != null));
-        }
+        static void GivePet() { Host.GivePet(0); }
 
         Seat SecondSeat()
         {
-            var seat = new Seat(server, "seat-" + ++players);
+            var seat = new Seat(server, "seat-" + ++Host.players);
             seat.Send(CustomPacketEnum.GetRewardCmd, new GetRewardCmd { type = RewardType.GetPet, param = 1 });
             var pet = seat.Wait<UpdatePetsMsg>(m => m.type == UpdatePetsMsg.UpdateType.Buy).pets[0];
             seat.Send(CustomPacketEnum.UpdateCmd, new UpdateCmd { customData = "{\"fp\":" + pet.id + "}" });
@@ -47,13 +29,7 @@ namespace Game.Tests
             return seat;
         }
 
-        void Coins(int s)
-        {
-            var user = server.User(UserSystem.me.userName);
-            user.data["s"] = s;
-            Server.GameHandler.Send(user.player, CustomPacketEnum.UpdateMsg, new UpdateMsg { customData = "{\"s\":" + s + "}" });
-            Assert.True(Host.RunUntil(() => UserSystem.me.customData.QueryInt("s", 0) == s));
-        }
+        void Coins(int s) { Host.Coins(server, s); }
 
         /// <summary>Both seats in one room of this type at the Light level, in its scene and channel.</summary>
         Seat Pair(RoomType type)

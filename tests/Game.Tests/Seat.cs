@@ -83,7 +83,7 @@ namespace Game.Tests
             return c;
         }
 
-        static GameObject Page(GameObject root, string name)
+        public static GameObject Page(GameObject root, string name)
         {
             var page = new GameObject(name);
             page.transform.SetParent(root.transform);
@@ -176,7 +176,7 @@ namespace Game.Tests
             Host.Scene("FaceToFaceScene", root => Build(root, true));
         }
 
-        static Action<GameObject> SceneContent(string name) { return uFrame.Kernel.SceneManagementService.SceneContent[name]; }
+        public static Action<GameObject> SceneContent(string name) { return uFrame.Kernel.SceneManagementService.SceneContent[name]; }
 
         /// <summary>A swap that makes a line of three, as the player would find on the board.</summary>
         public static (int2 from, int2 to) FindSwap()

@@ -1,0 +1,166 @@
+using System.Linq;
+using GAME;
+using uFrame.ECS;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The menu's dialogs: rewards, the shop, pets, the leaderboard and profile cards.</summary>
+    public class MenuTests : IClassFixture<ServerFixture>
+    {
+        readonly ServerFixture server;
+
+        public MenuTests(ServerFixture server) { this.server = server; }
+
+        void Login(bool withPet = true)
+        {
+            Host.Login(server, Menu.Scenes, withPet);
+            if (withPet) { Assert.Equal("600公斤", Reward().numberText.text); CloseReward(); }
+        }
+
+        static T Wait<T>() where T : IEcsComponent
+        {
+            Assert.True(Host.RunUntil(() => Host.Get<T>() != null));
+            return Host.Get<T>();
+        }
+
+        int Coins() { return UserSystem.me.customData.QueryInt("s", 0); }
+
+        static void Click(string name) { Host.Click(Menu.Get<Transform>(name)); }
+
+        static bool Showing(string page) { return Host.RunUntil(() => UIAssistant.main.GetCurrentPage() == page); }
+
+        static RewardShow Reward() { Assert.True(Host.RunUntil(() => Host.Get<RewardShow>()?.numberText.text.Length > 0)); return Host.Get<RewardShow>(); }
+
+        static void CloseReward()
+        {
+            Click("CloseEarnDlg");
+            Assert.True(Host.RunUntil(() => !Host.Loaded("EarnDlg")));
+        }
+
+        [Fact]
+        public void AShakeWinsCoinsThatAreCollected()
+        {
+            Login();
+            Click("QueryYYY");
+            Assert.True(Showing("YYYDlg"));
+            var times = Wait<LeftTimes>();
+            Assert.True(Host.RunUntil(() => times.text.text == "5"));
+
+            Input.acceleration = new Vector3(0, 3, 0);
+            Host.Frames();
+            Input.acceleration = Vector3.zero;
+            Assert.True(Showing("YYY2Dlg"));
+            var coins = DlgSystem.GetRewardMsg.param;
+            Assert.InRange(coins, CONST.YYY_MIN, CONST.YYY_MAX);
+            Assert.Equal("4", times.text.text);
+            Assert.True(Host.Logged("currentActivity.doVibrate()"));
+            Assert.True(Host.RunUntil(() => Host.Get<YYYCoinLabel>()?.coin.number == coins));
+            Assert.True(Host.RunUntil(() => Host.Get<VideoAdButton>(v => v.name == "PayYYY")?.param == coins));
+
+            Click("Collect");
+            Assert.Equal("+" + coins.ToString("N0"), Reward().numberText.text);
+            Assert.True(Showing("YYYDlg"));
+            Assert.True(Host.RunUntil(() => Coins() == 200 + coins));
+        }
+
+        [Fact]
+        public void TheMoneyTreeGivesItsFruitsOnceADay()
+        {
+            Login();
+            Click("QueryYQS");
+            Assert.True(Showing("YQSDlg"));
+            var tree = Wait<Tree>();
+            Assert.True(Host.RunUntil(() => tree.fruits[0].GetComponent<Text>().text == "+5"));
+            Assert.True(tree.buttons[0].interactable);
+            Assert.Contains("累计获得1次视频奖励，升级到\nVIP1，每颗果实可以收获10金币", Host.Get<VipTip>().tip.text);
+
+            Click("GetYQS");
+            Assert.True(Host.RunUntil(() => Coins() == 200 + 5 * CONST.YQS_MAX));
+            Assert.Equal(Vector3.zero, tree.fruits[0].transform.localScale);
+            Assert.False(tree.buttons[0].interactable);
+            Click("GetYQS");
+            Assert.True(Host.ConfirmUntil("果实还没有成熟哦。"));
+        }
+
+        [Fact]
+        public void TheDailySignInIsClaimedOnce()
+        {
+            Login();
+            Click("QueryMRQD");
+            Assert.True(Showing("MRQDDlg"));
+            var days = Wait<ContinuousDays>();
+            Assert.True(Host.RunUntil(() => days.buttons[0].interactable));
+            Assert.Equal(0, days.days);
+            Click("GetMRQD");
+            Assert.True(Host.RunUntil(() => days.days == 1));
+            Assert.False(days.buttons[0].interactable);
+            Assert.True(days.covers[0].activeSelf && !days.covers[1].activeSelf);
+            Assert.True(Host.RunUntil(() => Coins() == 200 + CONST.MRQD_NUMBER[0]));
+            Click("QueryMRQD");
+            Assert.True(Host.RunUntil(() => DlgSystem.GetRewardMsg.param2 == 1));
+            Assert.False(days.buttons[0].interactable);
+        }
+
+        [Fact]
+        public void SharingIsRewardedAtOnceOrAfterTheNextLogin()
+        {
+            Host.Start(Menu.Scenes, server.Lobby.port);
+            FXDlg.Instance.OnWXShareOK("8");
+            Assert.False(Host.Logged("[Send] GetRewardCmd"));
+            PlayerPrefs.SetString("guest_id", "guest-" + ++Host.players);
+            Assert.True(Host.RunUntil(() => TNetSystem.isConnected));
+            Host.Press("OnGuestLoginButton");
+            Host.ConfirmUntil("游客账号");
+            Host.Press("OnNextTipButton");
+            Assert.True(Host.RunUntil(() => UserSystem.me.customData?.QueryInt("l", 0) == CONST.DEFAULT_LIFE + CONST.PYQ_LIFES));
+            Assert.Equal("+" + CONST.PYQ_LIFES, Reward().numberText.text);
+
+            Host.Press("OnShareButton");
+            Assert.True(Host.Logged("currentActivity.shareUrl(1, http://match.game.example/share.html"));
+            FXDlg.Instance.OnWXShareOK("7");
+            Assert.True(Host.RunUntil(() => UserSystem.me.customData.QueryInt("l", 0) == CONST.DEFAULT_LIFE + CONST.PYQ_LIFES + CONST.WX_LIFES));
+        }
+
+        [Fact]
+        public void AVideoAdRewardsOnlyAWatchedVideo()
+        {
+            Login();
+            Host.Press("OnOpenStoreButton");
+            Assert.True(Showing("Store"));
+            var video = Menu.Get<VideoAdButton>("Video");
+            video.param = 100;
+            Host.Click(video);
+            Assert.True(Host.ConfirmUntil("还没有广告哦，稍后再来吧。"));
+            Host.Press("OnCloseTipButton");
+
+            Mintegral.MakeVideoReady("YOUR_MTG_UNIT_ID");
+            Host.Click(video);
+            Assert.True(Host.Logged("[Mintegral] show YOUR_MTG_UNIT_ID buy_coin"));
+            MintegralManager.CloseVideo(false);
+            Assert.True(Host.Logged("onRewardedVideoClosedEvent: No Reward"));
+            Mintegral.MakeVideoReady("YOUR_MTG_UNIT_ID");
+            Host.Click(video);
+            MintegralManager.CloseVideo(true);
+            Assert.True(Host.RunUntil(() => Coins() == 300));
+            Assert.Equal(1, UserSystem.me.customData.QueryInt("p", 0));
+        }
+
+        [Fact]
+        public void AOneTapRewardNeedsAnInteractableButton()
+        {
+            Login();
+            var daily = Menu.Get<Button>("GetDaily");
+            int sent = Host.Sent("GetRewardCmd");
+            daily.interactable = false;
+            Click("GetDaily");
+            daily.interactable = true;
+            Click("GetDaily");
+            Assert.Equal("+" + CONST.MRQD_NUMBER[0], Reward().numberText.text);
+            Assert.True(Host.RunUntil(() => Coins() == 200 + CONST.MRQD_NUMBER[0]));
+            Assert.Equal(sent + 1, Host.Sent("GetRewardCmd"));
+        }
+    }
+}
