@@ -16,7 +16,9 @@ public static class KernelScene
     {
         var kernel = new GameObject("uFrameKernel");
         kernel.AddComponent<SceneManagementService>();
-        foreach (var loader in typeof(CmdSystemLoader).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(SystemLoader))).OrderBy(t => t.Name))
+        // UserSystem keeps the player's data, so it comes first and the views read the data it has merged.
+        foreach (var loader in typeof(CmdSystemLoader).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(SystemLoader)))
+                     .OrderBy(t => t != typeof(UserSystemLoader)).ThenBy(t => t.Name))
             new GameObject(loader.Name) { transform = { parent = kernel.transform } }.AddComponent(loader);
         kernel.AddComponent<uFrameKernel>();
 

@@ -67,6 +67,7 @@ namespace GAME {
 
         protected override void PetDlgPetInfoIndexChanged(PetInfo data, PetInfo group, PropertyChangedEvent<int> value) {
             var me = UserSystem.me;
+            if (me.pets.Count == 0) return;
             if (value.CurrentValue < 0) {
                 group.index = 0;
                 return;

@@ -129,19 +129,13 @@ namespace Game.Tests
             {
                 var cell = Add<RankCell>(rank, "Rank" + i, enable: true);
                 cell.rankText = Text(cell);
-                cell.nameText = cell.rankText;
+                cell.nameText = Host.Entity<Text>(cell.gameObject, "Name");
                 cell.weightText = Host.Entity<Text>(cell.gameObject, "Weight");
                 cell.ownerText = Host.Entity<Text>(cell.gameObject, "Owner");
                 cell.iconImage = cell.gameObject.AddComponent<RawImage>();
             }
 
-            var card = Add<PopupInfoPanel>(Duel.Page(root, "InfoDlg"), enable: true);
-            card.headImg = card.gameObject.AddComponent<UrlImg>();
-            card.headImg.image = card.gameObject.AddComponent<Image>();
-            card.nameText = Text(card);
-            card.genderText = Host.Entity<Text>(card.gameObject, "Gender");
-            card.petText = Host.Entity<Text>(card.gameObject, "Pet");
-            card.weightText = Host.Entity<Text>(card.gameObject, "Weight");
+            InfoCard(root);
 
             var intro = Duel.Page(root, "IntroductionDlg");
             var field = Add<TestField>(intro, enable: true);
@@ -156,6 +150,17 @@ namespace Game.Tests
             var mix = Add<TestMixButton>(intro, clickable: true);
             mix.field = field;
             for (int i = 0; i < 6; i++) { mix.bomb1.Add(new GameObject("bomb1-" + i)); mix.bomb2.Add(new GameObject("bomb2-" + i)); }
+        }
+
+        public static void InfoCard(GameObject root)
+        {
+            var card = Add<PopupInfoPanel>(Duel.Page(root, "InfoDlg"), enable: true);
+            card.headImg = card.gameObject.AddComponent<UrlImg>();
+            card.headImg.image = card.gameObject.AddComponent<Image>();
+            card.nameText = Text(card);
+            card.genderText = Host.Entity<Text>(card.gameObject, "Gender");
+            card.petText = Host.Entity<Text>(card.gameObject, "Pet");
+            card.weightText = Host.Entity<Text>(card.gameObject, "Weight");
         }
 
         public static T Get<T>(string name) where T : Component

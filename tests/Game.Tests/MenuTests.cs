@@ -162,5 +162,131 @@ namespace Game.Tests
             Assert.True(Host.RunUntil(() => Coins() == 200 + CONST.MRQD_NUMBER[0]));
             Assert.Equal(sent + 1, Host.Sent("GetRewardCmd"));
         }
+
+        [Fact]
+        public void TheShopSellsForCoinsAndMoneyPacksOnlyOncePaid()
+        {
+            Login();
+            Host.Press("OnOpenStoreButton");
+            Assert.True(Showing("Store"));
+            Assert.Equal(2, DlgSystem.Instance.defaultIndex);
+            Click("Buy8");
+            Assert.True(Host.ConfirmUntil("你的金币不足哦，快去充值吧。"));
+            Host.Press("OnCloseTipButton");
+
+            Host.Coins(server, 1000);
+            int bombs = ProfileAssistant.main.local_profile["bombs"];
+            Click("Buy9");
+            Assert.True(Host.RunUntil(() => Coins() == 750));
+            Assert.Equal(bombs + 5, ProfileAssistant.main.local_profile["bombs"]);
+            Assert.Equal("+5", Reward().numberText.text);
+            CloseReward();
+
+            Click("Buy0");
+            Assert.True(Host.ConfirmUntil("订单还没有支付哦。"));
+            Assert.Equal(750, Coins());
+            Server.Billing.RecordPayment(Server.Billing.LastOrder);
+            SCDlg.Instance.OnPaid("{\"alipay_trade_app_pay_response\":{\"out_trade_no\":\"" + Server.Billing.LastOrder + "\"}}");
+            Assert.True(Host.RunUntil(() => Coins() == 750 + CONST.SC_NUMBER[0]));
+        }
+
+        [Fact]
+        public void RewardsPopUpOneAfterAnother()
+        {
+            Login(withPet: false);
+            Host.GivePet(1);
+            Click("GetDaily");
+            var pet = Reward();
+            Assert.Equal(("600公斤", CONST.PET_NICKNAMES[1], "Pet 2"), (pet.numberText.text, pet.itemText.text, pet.petImage.texture.name));
+            CloseReward();
+            Assert.True(Host.RunUntil(() => Host.Loaded("EarnDlg")));
+            var coins = Reward();
+            Assert.Equal(("+" + CONST.MRQD_NUMBER[0], "金币"), (coins.numberText.text, coins.itemText.text));
+        }
+
+        [Fact]
+        public void APetIsBoughtWithStarsOnce()
+        {
+            Login();
+            Host.Press("OnOpenStoreButton");
+            Assert.True(Showing("Store"));
+            ProfileAssistant.main.local_profile["star"] = 10;
+            Click("BuyPet");
+            Assert.True(Host.ConfirmUntil("你获得的星星还不够哦，快去冒险模式获得更多星星吧。"));
+            Host.Press("OnCloseTipButton");
+            ProfileAssistant.main.local_profile["star"] = 60;
+            Click("BuyPet");
+            Assert.False(Menu.Get<Button>("BuyPet").interactable);
+            Assert.Equal(10, ProfileAssistant.main.local_profile["star"]);
+            Assert.Equal(CONST.PET_NICKNAMES[1], Reward().itemText.text);
+            Assert.Equal(2, UserSystem.me.pets.Count);
+
+            Host.Press("OnCloseDlg");
+            Host.Press("OnOpenStoreButton");
+            Assert.True(Host.RunUntil(() => Menu.Get<Button>("BuyPet").interactable));
+            Click("BuyPet");
+            Assert.True(Host.ConfirmUntil("你已经有一只“猪古丽”啦！"));
+        }
+
+        [Fact]
+        public void FeedingCostsCoinsAndShowsTheWeightGained()
+        {
+            Login();
+            MenuSceneSystem.Instance.selectedLevel = RoomLevel.Heavy;
+            MenuSceneSystem.Instance.NeedFeedPet();
+            var info = Wait<FightPetInfo>();
+            Assert.True(Host.RunUntil(() => info.weightText.text == "600"));
+            Assert.Contains("还需要增重<color=#FF0000>1400</color>公斤才能进入重量级场", info.tipText.text);
+            Host.Coins(server, 50);
+            Click("FeedPetButton");
+            Assert.True(Host.ConfirmUntil("你的金币不足哦，快去充值吧。"));
+            Host.Press("OnNextTipButton");
+            Assert.True(Showing("Store"));
+            Host.Press("OnCloseDlg");
+
+            Host.Coins(server, 200);
+            Click("FeedPetButton");
+            Assert.True(Host.RunUntil(() => Host.Get<WeightShow>()?.weightText.text == "+" + CONST.FEED_VALUE[0]), "[" + Host.Get<WeightShow>()?.weightText.text + "]" + (Host.Get<WeightShow>() == null));
+            Assert.True(Host.RunUntil(() => Coins() == 200 - CONST.FEED_COST[0] && info.weightText.text == "750"));
+        }
+
+        [Fact]
+        public void PetsAreBrowsedRenamedAndSentToFight()
+        {
+            Login(withPet: false);
+            UIAssistant.main.ShowPage("PetDlg");
+            var info = Wait<PetInfo>();
+            Host.Frames(3);
+            Host.GivePet(0);
+            Host.GivePet(1);
+            UIAssistant.main.ShowPage("Store");
+            UIAssistant.main.ShowPage("PetDlg");
+            Assert.True(Host.RunUntil(() => info.nicknameText.text == CONST.PET_NICKNAMES[1]));
+            Assert.False(info.fightButton.interactable);
+            Assert.True(info.prevButton.gameObject.activeSelf && !info.nextButton.gameObject.activeSelf);
+
+            Host.Press("OnPrevPetButton");
+            Assert.Equal((0, CONST.PET_NICKNAMES[0], "600"), (info.index, info.nicknameText.text, info.weightText.text));
+            Assert.True(info.fightButton.interactable);
+            Menu.Get<InputField>("NewName").text = "小牛";
+            Host.Press("OnRenamePetButton");
+            Assert.True(Host.RunUntil(() => info.nicknameText.text == "小牛"));
+            Host.Press("OnPetFightButton");
+            Assert.True(Host.RunUntil(() => UserSystem.Instance.GetFightPet()?.name == "Pet1" && !info.fightButton.interactable));
+        }
+
+        [Fact]
+        public void TheLeaderboardListsPetsByWeight()
+        {
+            Login();
+            server.User(UserSystem.me.userName).pets[0].quantity = 99999;
+            Host.Press("OnPetRankButton");
+            Assert.True(Showing("RankDlg"));
+            Assert.True(Host.RunUntil(() => Menu.Get<RankCell>("Rank0").weightText.text == "99999"));
+            var cells = Enumerable.Range(0, 3).Select(i => Menu.Get<RankCell>("Rank" + i)).ToArray();
+            Assert.Equal(("1", CONST.PET_NICKNAMES[0], UserSystem.me.customData.Query("n", "")), (cells[0].rankText.text, cells[0].nameText.text, cells[0].ownerText.text));
+            var weights = cells.Where(c => c.weightText.text != "----").Select(c => int.Parse(c.weightText.text)).ToList();
+            Assert.Equal(weights.OrderByDescending(w => w), weights);
+        }
     }
 }

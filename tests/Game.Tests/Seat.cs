@@ -102,6 +102,8 @@ namespace Game.Tests
                 panel.headImg = panel.gameObject.AddComponent<UrlImg>();
                 panel.headImg.image = panel.gameObject.AddComponent<UnityEngine.UI.Image>();
                 if (!faceToFace) panel.gameObject.AddComponent<ProgressSync>().playerInfo = panel;
+                panel.gameObject.AddComponent<NormalButton>().method = "OnPlayerInfoButton";
+                panel.gameObject.AddComponent<PointerClickDispatcher>();
                 var pet = Host.Entity<FightPet>(root);
                 pet.gameObject.AddComponent<UnityJellySprite>();
                 pet.gameObject.AddComponent<EnableDispatcher>();
@@ -146,6 +148,7 @@ namespace Game.Tests
             var duel = panelObject.AddComponent<DuelTargetPanel>();
             duel.playerHead = duel.aiHead = duel.progressBar = panelObject.AddComponent<UnityEngine.UI.Image>();
             foreach (var name in new[] { "ReadyDlg", "TargetIsReached", "TargetNotReached" }) Page(root, name);
+            Menu.InfoCard(root);
             foreach (var name in new[] { "YouWin", "YouLose" })
             {
                 var page = Page(root, name);
