@@ -223,7 +223,7 @@ public class FieldAssistant : MonoBehaviour
     public void AddPowerup(int2 coord, string powerup, System.Random random)
     {
         var slot = Slot.GetSlot(coord);
-        if (slot) slot.SetChip(powerup);
+        if (slot && !string.IsNullOrEmpty(powerup)) slot.SetChip(powerup);
     }
 
     /// <summary>Chips fall down their columns and the empty slots on top get new chips.</summary>

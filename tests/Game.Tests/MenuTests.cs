@@ -246,7 +246,7 @@ namespace Game.Tests
 
             Host.Coins(server, 200);
             Click("FeedPetButton");
-            Assert.True(Host.RunUntil(() => Host.Get<WeightShow>()?.weightText.text == "+" + CONST.FEED_VALUE[0]), "[" + Host.Get<WeightShow>()?.weightText.text + "]" + (Host.Get<WeightShow>() == null));
+            Assert.True(Host.RunUntil(() => Host.Get<WeightShow>()?.weightText.text == "+" + CONST.FEED_VALUE[0]));
             Assert.True(Host.RunUntil(() => Coins() == 200 - CONST.FEED_COST[0] && info.weightText.text == "750"));
         }
 
@@ -287,6 +287,142 @@ namespace Game.Tests
             Assert.Equal(("1", CONST.PET_NICKNAMES[0], UserSystem.me.customData.Query("n", "")), (cells[0].rankText.text, cells[0].nameText.text, cells[0].ownerText.text));
             var weights = cells.Where(c => c.weightText.text != "----").Select(c => int.Parse(c.weightText.text)).ToList();
             Assert.Equal(weights.OrderByDescending(w => w), weights);
+        }
+
+        /// <summary>A head picture on a loopback web server; its address, and one where nothing answers.</summary>
+        static (string, string) Avatars()
+        {
+            var port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            port.Start();
+            int free = ((System.Net.IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
+            var web = new System.Net.HttpListener();
+            web.Prefixes.Add("http://127.0.0.1:" + free + "/");
+            web.Start();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                while (web.IsListening)
+                {
+                    var context = web.GetContext();
+                    context.Response.OutputStream.Write(new byte[] { 137, 80, 78, 71 }, 0, 4);
+                    context.Response.Close();
+                }
+            });
+            return ("http://127.0.0.1:" + free + "/h.png", "http://127.0.0.1:1/h.png");
+        }
+
+        [Fact]
+        public void ProfileCardsShowEitherPlayerAndTheirHead()
+        {
+            var (avatar, missing) = Avatars();
+            Login();
+            Server.GameHandler.Send(server.User(UserSystem.me.userName).player, CustomPacketEnum.UpdateMsg, new UpdateMsg { customData = "{\"h\":\"" + avatar + "\",\"g\":2}" });
+            Assert.True(Host.RunUntil(() => UserSystem.me.customData.Query("h", "") == avatar));
+            Host.Press("OnMyInfoButton");
+            var card = Wait<PopupInfoPanel>();
+            Assert.True(Host.RunUntil(() => card.nameText.text == UserSystem.me.customData.Query("n", "")));
+            Assert.Equal(("性别: 美女", "宠物: 牛小掰(牛小掰)", "200"), (card.genderText.text, card.petText.text, card.weightText.text));
+            Assert.True(Host.RunUntil(() => card.headImg.image.sprite != null && card.headImg.image.color.a == 1));
+
+            var room = new JoinRoomMsg { roomID = 9, roomType = RoomType.BackToBack, roomLevel = RoomLevel.Friend };
+            room.infos[0] = new PlayerInfo { userName = UserSystem.me.userName, nickname = "A", headurl = avatar, pet = "Pet1", petNickName = "x" };
+            room.infos[1] = new PlayerInfo { userName = "other", nickname = "对手", headurl = missing, gender = GenderEnum.Male, pet = "Pet3", petNickName = "小猫", weight = 800 };
+            Server.GameHandler.Send(server.User(UserSystem.me.userName).player, CustomPacketEnum.JoinRoomMsg, room);
+            Assert.True(Host.RunUntil(() => Host.Loaded("BackToBackScene")));
+            Host.Click(Object.FindObjectsOfType<PlayerInfoPanel>().Single(p => p.seat == 1));
+            card = Wait<PopupInfoPanel>();
+            Assert.True(Host.RunUntil(() => card.nameText.text == "对手"));
+            Assert.Equal(("性别: 帅哥", "宠物: 小猫(涩会猫)", "800"), (card.genderText.text, card.petText.text, card.weightText.text));
+            Assert.True(Host.RunUntil(() => card.headImg.image.color.a == 0));
+        }
+
+        [Fact]
+        public void TheMenuShowsTheHeadAndTheItemCounts()
+        {
+            var (avatar, _) = Avatars();
+            Host.Start(Menu.Scenes, server.Lobby.port);
+            Assert.True(Host.RunUntil(() => TNetSystem.isConnected));
+            LoginSceneSystem.Instance.OnWXLoginOK("{\"unionid\":\"wx-" + ++Host.players + "\",\"nickname\":\"小红\",\"headimgurl\":\"" + avatar + "\",\"sex\":\"2\"}");
+            Assert.True(Host.RunUntil(() => Host.Loaded("MenuScene")));
+            var head = Wait<MyHead>().GetComponent<UrlImg>();
+            Assert.Equal(avatar, head.url);
+            Assert.True(Host.RunUntil(() => head.image.sprite != null));
+
+            var lives = Menu.Get<Text>("Lives");
+            Assert.Equal(ProfileAssistant.main.local_profile["life"].ToString(), lives.text);
+            ProfileAssistant.main.local_profile["life"] = 42;
+            Host.Coins(server, 300);
+            Assert.Equal("42", lives.text);
+        }
+
+        [Fact]
+        public void TheBombGuidePlaysTheChosenBombsOnTheMenuBoard()
+        {
+            Login();
+            Assert.True(Host.RunUntil(() => Slot.all.Count == 64));
+            Host.Press("OnIntroductionButton");
+            Assert.True(Showing("IntroductionDlg"));
+            var field = Wait<TestField>();
+            Click("Ladybird");
+            var selectors = Object.FindObjectsOfType<BombSelector>();
+            Assert.Equal(new[] { false, true }, selectors.OrderBy(b => b.name == "Ladybird").Select(b => b.selected));
+            Assert.True(Menu.Get<BombSelector>("Ladybird").info.activeSelf);
+            Assert.Equal(("Ladybird", ""), (field.bomb1, field.bomb2));
+            int events = SessionAssistant.main.eventCount;
+            Assert.True(Host.RunUntil(() => SessionAssistant.main.eventCount > events));
+
+            Click("TestMixButton");
+            var mix = Host.Get<TestMixButton>();
+            Assert.Equal(1, mix.bomb1.Count(b => b.activeSelf));
+            Assert.Equal(1, mix.bomb2.Count(b => b.activeSelf));
+            Assert.NotEqual("", field.bomb2);
+        }
+
+        [Fact]
+        public void TheLanguageIsPickedFromTheList()
+        {
+            Login();
+            var menu = Menu.Get<Dropdown>("Languages");
+            Assert.Equal(new[] { "Chinese", "English" }, menu.options.Select(o => o.text));
+            menu.value = 1;
+            Assert.Equal(SystemLanguage.English, LocalizationAssistant.main.current_language);
+            menu.value = 0;
+        }
+
+        [Fact]
+        public void SubscribingAsksTheAndroidSide()
+        {
+            Login();
+            Host.Press("OnSubscribeButton");
+            Assert.True(Host.Logged("currentActivity.subscribeMsg()"));
+        }
+
+        [Fact]
+        public void ASinglePlayerLevelSpendsALifeAndAChangedProfileIsUploaded()
+        {
+            Login();
+            var profile = ProfileAssistant.main.local_profile;
+            profile["life"] = 5;
+            MenuSceneSystem.Instance.SwitchScene("MenuScene", "LevelScene");
+            Assert.True(Host.RunUntil(() => Host.Loaded("LevelScene") && Level.all.Count > 0));
+            LevelProfile.main = Level.all[1];
+            FieldAssistant.main.StartCoroutine("StartLevelRoutine");
+            Assert.Equal(4, profile["life"]);
+            Assert.True(profile.next_life_time > System.DateTime.Now);
+            var (from, to) = Duel.FindSwap();
+            Assert.True(SessionAssistant.main.SwapByPlayer(from, to));
+            Assert.False(SessionAssistant.main.isPlaying);
+            Assert.Equal(5, profile["life"]);
+
+            int sent = Host.Sent("UpdateCmd");
+            UserSystem.me.md5 = "first";
+            Assert.Equal(sent, Host.Sent("UpdateCmd"));
+            UserSystem.me.md5 = "second";
+            Assert.Equal(sent + 1, Host.Sent("UpdateCmd"));
+            var user = server.User(UserSystem.me.userName);
+            Assert.True(Host.RunUntil(() => new[] { "cl", "nlt", "s", "l", "is", "ss" }.All(k => user.data.ContainsKey(k))));
+            Assert.Equal("200", user.data["s"]);
+            Assert.True(PlayerPrefs.HasKey("Profile_last_save"));
         }
     }
 }
