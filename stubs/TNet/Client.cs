@@ -15,7 +15,7 @@ using UnityEngine;
 
 namespace TNet
 {
-    public enum Target { All, Others, Host }
+    public enum Target { All, Others }
 
     [AttributeUsage(AttributeTargets.Method)]
     public class RFC : Attribute { }
@@ -184,7 +184,7 @@ namespace TNet
         public void SendRFC(uint objID, string rfcName, Target target, object[] args)
         {
             if (channel == null) return;
-            var w = BeginSend(target == Target.All ? Packet.ForwardToAll : target == Target.Host ? Packet.ForwardToHost : Packet.ForwardToOthers);
+            var w = BeginSend(target == Target.All ? Packet.ForwardToAll : Packet.ForwardToOthers);
             w.Write(objID);
             w.Write(rfcName);
             w.Write(args.Length);
@@ -273,7 +273,6 @@ namespace TNet
                         break;
                     case Packet.ForwardToAll:
                     case Packet.ForwardToOthers:
-                    case Packet.ForwardToHost:
                         {
                             uint objID = r.ReadUInt32();
                             string rfc = r.ReadString();

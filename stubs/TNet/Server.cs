@@ -162,12 +162,10 @@ namespace TNet
                     break;
                 case Packet.ForwardToAll:
                 case Packet.ForwardToOthers:
-                case Packet.ForwardToHost:
                     if (p.channel == null) break;
                     foreach (TcpPlayer other in p.channel.players.ToList())
                     {
                         if (packet == Packet.ForwardToOthers && other == p) continue;
-                        if (packet == Packet.ForwardToHost && other != p.channel.host) continue;
                         Send(other, packet, w => w.Write(payload));
                     }
                     break;

@@ -38,7 +38,6 @@ namespace UniRx
 
     public class ReactiveCollection<T> : Collection<T>
     {
-        public ReactiveCollection() { }
         public ReactiveCollection(IEnumerable<T> items) : base(new List<T>(items)) { }
     }
 }

@@ -35,7 +35,7 @@ namespace UnityEngine
         }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -70,11 +70,9 @@ namespace UnityEngine
         public static void InitState(int seed) { random = new System.Random(seed); }
         /// <summary>max is excluded, as in Unity.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
-        public static float value { get { return (float)random.NextDouble(); } }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Menu = 319 }
+    public enum KeyCode { None = 0, Escape = 27 }
 
     /// <summary>The device's input: the host presses keys for one frame and sets the accelerometer.</summary>
     public static class Input
@@ -89,9 +87,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Min(float a, float b) { return Math.Min(a, b); }
-        public static float Max(float a, float b) { return Math.Max(a, b); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-        public static float Clamp01(float f) { return Math.Max(0f, Math.Min(1f, f)); }
     }
 
     public struct Vector2

@@ -219,8 +219,6 @@ namespace UnityEngine
             get { return _parent == null ? localPosition : _parent.position + localPosition; }
             set { localPosition = _parent == null ? value : value - _parent.position; }
         }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform p)
         {

@@ -35,7 +35,7 @@ namespace uFrame.Kernel
         string Name { get; set; }
     }
 
-    public enum SceneState { Loading, Loaded, Unloading, Unloaded }
+    public enum SceneState { Loading, Loaded, Unloaded }
 
     public class SceneLoaderEvent
     {
