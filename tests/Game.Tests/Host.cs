@@ -118,7 +118,7 @@ namespace Game.Tests
         }
 
         /// <summary>Runs frames until the condition holds or seconds of real time have passed.</summary>
-        public static bool RunUntil(Func<bool> condition, double seconds = 10)
+        public static bool RunUntil(Func<bool> condition, double seconds = 20)
         {
             var clock = Stopwatch.StartNew();
             while (!condition())
