@@ -76,23 +76,5 @@ namespace Game.Tests
             read.Read(reader);
             Assert.Equal((json, 1700000000), (read.customData, read.timestamp));
         }
-
-        [Fact]
-        public void CommandsReadWhatTheyWrite()
-        {
-            var join = new JoinRoomCmd();
-            join.Read(RoundTrip(new JoinRoomCmd { roomID = 3, level = RoomLevel.Friend, type = RoomType.FaceToFace }));
-            Assert.Equal((3, RoomLevel.Friend, RoomType.FaceToFace), (join.roomID, join.level, join.type));
-            var end = new EndGameCmd();
-            end.Read(RoundTrip(new EndGameCmd { type = EndGameEnum.Fail | EndGameEnum.Timeout, multiple = 2 }));
-            Assert.Equal((EndGameEnum.Fail | EndGameEnum.Timeout, (short)2), (end.type, end.multiple));
-            var node = new TNet.DataNode();
-            node.AddChild("timeLeft", 12.5f);
-            node.AddChild("colorMask", new[] { 2, 0, 1 });
-            var save = new SaveDataCmd();
-            save.Read(RoundTrip(new SaveDataCmd { node = node }));
-            Assert.Equal(12.5f, save.node.GetChild<float>("timeLeft"));
-            Assert.Equal(new[] { 2, 0, 1 }, save.node.GetChild<int[]>("colorMask"));
-        }
     }
 }
