@@ -151,14 +151,8 @@ namespace TNet
         public void Disconnect()
         {
             if (tcp == null) return;
-            tcp.Close();
-            tcp = null;
             generation++;
-            stream = null;
-            bool was = isConnected;
-            isConnected = isTryingToConnect = isJoiningChannel = false;
-            channel = null;
-            if (was) onDisconnect?.Invoke();
+            Closed();
         }
 
         public void JoinChannel(int channelID, string levelName, bool persistent, int playerLimit, string password, bool leaveCurrentChannel)
@@ -219,7 +213,7 @@ namespace TNet
                         }
                         break;
                     case Packet.Disconnect:
-                        if (isConnected) { tcp?.Close(); tcp = null; Disconnect0(); }
+                        if (isConnected) Closed();
                         break;
                     case Packet.ResponseJoinChannel:
                         {
@@ -288,12 +282,15 @@ namespace TNet
             }
         }
 
-        void Disconnect0()
+        void Closed()
         {
+            tcp?.Close();
+            tcp = null;
             stream = null;
+            bool was = isConnected;
             isConnected = isTryingToConnect = isJoiningChannel = false;
             channel = null;
-            onDisconnect?.Invoke();
+            if (was) onDisconnect?.Invoke();
         }
     }
 

@@ -265,11 +265,11 @@ namespace UnityEngine
             if (_enabled && !destroyed) { Message("OnEnable"); PlayerLoop.Track(this); }
         }
 
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static MethodInfo FindMethod(Type type, string name, int args)
         {
-            var key = type.FullName + ":" + name + ":" + args;
+            var key = (type, name, args);
             if (methods.TryGetValue(key, out var found)) return found;
             for (var t = type; t != null && t != typeof(object) && found == null; t = t.BaseType)
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)

@@ -175,8 +175,8 @@ namespace uFrame.Kernel
 
         public void UnloadScene(string name)
         {
-            var scene = LoadedScenes.FirstOrDefault(s => s.Name == name);
-            if (loading && loading.Name == name) { scene = loading; LoadedScenes.Add(loading); loading = null; }
+            var scene = LoadedScenes.FirstOrDefault(s => s.Name == name) ?? (loading && loading.Name == name ? loading : null);
+            if (scene == loading) loading = null;
             ScenesQueue.Remove(name);
             if (scene == null) return;
             LoadedScenes.Remove(scene);

@@ -19,14 +19,7 @@ namespace Game.Tests
             Assert.True(Host.RunUntil(() => TNetSystem.isConnected));
         }
 
-        void GuestLogin()
-        {
-            Connect();
-            Host.Press("OnGuestLoginButton");
-            Assert.True(Host.ConfirmUntil("游客账号"));
-            Host.Press("OnNextTipButton");
-            Assert.True(Host.RunUntil(() => Host.Loaded("MenuScene")));
-        }
+        void GuestLogin() { Host.Login(server, Host.Scenes, withPet: false); }
 
         [Fact]
         public void TheLobbyLeadsToTheServerAndTheButtonsDisconnect()
