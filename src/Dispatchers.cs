@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Publishes itself each time its entity is enabled. The first time waits for the first Update, when
-/// the entity's components have registered, so handlers can find them.
+/// Publishes itself each time its entity is enabled. The first time waits for the first Update or
+/// LateUpdate, when the entity's components have registered, so handlers can find them.
 /// </summary>
 public class EnableDispatcher : uFrame.ECS.EcsDispatcher
 {
@@ -19,6 +19,8 @@ public class EnableDispatcher : uFrame.ECS.EcsDispatcher
         dispatched = true;
         Dispatch();
     }
+
+    private void LateUpdate() { Update(); }
 }
 
 /// <summary>

@@ -26,9 +26,9 @@ public class LevelProfile
     public Limitation limitation = Limitation.Time;
     public int limit = 120;
     public bool use_ai;
-    public int firstStarScore = 30;
-    public int secondStarScore = 60;
-    public int thirdStarScore = 90;
+    public int firstStarScore = 150;
+    public int secondStarScore = 300;
+    public int thirdStarScore = 450;
     public int[] countOfEachTargetCount = new int[6];
     public int targetSugarDropsCount;
 }
@@ -142,6 +142,8 @@ public class Slot : MonoBehaviour
 
     public static Slot GetSlot(int2 c) { return all.TryGetValue(c, out var s) ? s : null; }
 
+    void OnDestroy() { if (GetSlot(coord) == this) all.Remove(coord); }
+
     public void SetBlock(string name, int level) { Set<Block>(name, b => b.level = level); }
     public void SetJelly(string name, int level) { Set<Jelly>(name, j => j.level = level); }
 
@@ -213,10 +215,10 @@ public class FieldAssistant : MonoBehaviour
         return same(1, 0) && same(2, 0) || same(0, 1) && same(0, 2);
     }
 
+    /// <summary>The board goes at the end of the frame, as Unity's Destroy does; each slot leaves Slot.all then.</summary>
     public void RemoveField()
     {
-        if (folder) DestroyImmediate(folder.gameObject);
-        Slot.all.Clear();
+        if (folder) Destroy(folder.gameObject);
         GameCamera.main.playing = false;
     }
 

@@ -37,6 +37,8 @@ namespace Server
         readonly Dictionary<string, User> users = new Dictionary<string, User>();
         readonly Dictionary<int, User> online = new Dictionary<int, User>();
 
+        public GameServer server;
+
         public GameHandler(Settings settings) { this.settings = settings; }
 
         public object gameData { set { } }

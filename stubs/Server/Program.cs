@@ -29,7 +29,8 @@ namespace Server
         /// <summary>Starts the game server and its lobby; port 0 takes any free port.</summary>
         public static (GameServer, UdpLobbyServer) Start(Settings settings)
         {
-            var server = new GameServer { handler = new GameHandler(settings) };
+            var handler = new GameHandler(settings);
+            var server = handler.server = new GameServer { handler = handler };
             server.Start(settings.tcpPort);
             var lobby = new UdpLobbyServer();
             lobby.servers.Add(server);

@@ -201,7 +201,8 @@ namespace TNet
             });
         }
 
-        void Leave(TcpPlayer p)
+        /// <summary>Takes the player out of its channel, as a leave request does.</summary>
+        public void Leave(TcpPlayer p)
         {
             var ch = p.channel;
             ch.players.Remove(p);

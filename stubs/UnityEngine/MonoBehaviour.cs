@@ -142,13 +142,19 @@ namespace UnityEngine
                 if (b.isActiveAndEnabled && b.started) b.Message(message);
         }
 
+        /// <summary>Behaviours enabled since the last call start, as Unity does before each update pass.</summary>
+        static void StartPending()
+        {
+            List<Behaviour> pending;
+            while ((pending = behaviours.Where(b => !b.started && b.isActiveAndEnabled).ToList()).Count > 0)
+                foreach (var b in pending) { b.started = true; b.Message("Start"); }
+        }
+
         public static void RunFrame(float deltaTime = 0.02f)
         {
             Time.Advance(deltaTime);
             behaviours.RemoveAll(b => b.destroyed);
-            List<Behaviour> pending;
-            while ((pending = behaviours.Where(b => !b.started && b.isActiveAndEnabled).ToList()).Count > 0)
-                foreach (var b in pending) { b.started = true; b.Message("Start"); }
+            StartPending();
             Call("FixedUpdate");
             Call("Update");
             foreach (var c in coroutines.ToList())
@@ -158,6 +164,7 @@ namespace UnityEngine
                 if (!Waiting(c)) Step(c);
             }
             coroutines.RemoveAll(c => c.done);
+            StartPending();
             Call("LateUpdate");
             Input.EndFrame();
             while (destroyQueue.Count > 0)

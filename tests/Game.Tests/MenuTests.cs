@@ -409,9 +409,7 @@ namespace Game.Tests
             FieldAssistant.main.StartCoroutine("StartLevelRoutine");
             Assert.Equal(4, profile["life"]);
             Assert.True(profile.next_life_time > System.DateTime.Now);
-            var (from, to) = Duel.FindSwap();
-            Assert.True(SessionAssistant.main.SwapByPlayer(from, to));
-            Assert.False(SessionAssistant.main.isPlaying);
+            do Duel.Swap(); while (SessionAssistant.main.isPlaying);
             Assert.Equal(5, profile["life"]);
 
             int sent = Host.Sent("UpdateCmd");

@@ -32,9 +32,9 @@ namespace Game.Tests
         void Coins(int s) { Host.Coins(server, s); }
 
         /// <summary>Both seats in one room of this type at the Light level, in its scene and channel.</summary>
-        Seat Pair(RoomType type)
+        Seat Pair(RoomType type, bool login = true)
         {
-            Login();
+            if (login) Login();
             var seat = SecondSeat();
             if (type == RoomType.BackToBack) Host.Click(GameObject.Find("Light").transform);
             else Host.Press("OnJoinRoomButton");
@@ -48,19 +48,13 @@ namespace Game.Tests
         }
 
         /// <summary>Both seats ready, the level started and its countdown over.</summary>
-        Seat Start(RoomType type)
+        Seat Start(RoomType type, bool login = true)
         {
-            var seat = Pair(type);
+            var seat = Pair(type, login);
             seat.Send(CustomPacketEnum.ReadyCmd, new ReadyCmd());
             seat.Wait<StartGameMsg>();
             Assert.True(Host.RunUntil(() => Host.Logged("[Recv] StartGameMsg") && Time.timeScale == 1));
             return seat;
-        }
-
-        static void Swap()
-        {
-            var (from, to) = Duel.FindSwap();
-            Assert.True(SessionAssistant.main.SwapByPlayer(from, to));
         }
 
         [Fact]
@@ -129,10 +123,13 @@ namespace Game.Tests
                 Assert.True(seat.WaitRfc("SyncTime"));
                 Assert.True(seat.WaitRfc("SyncValue"));
                 var pet = Object.FindObjectsOfType<FightPet>().Single(p => p.playerSeat == 1);
-                seat.Rfc(Duel.ProgressUid + 1, "SyncValue", new[] { 15, 0, 0, 0, 0, 0 });
+                seat.Rfc(Duel.ProgressUid + 1, "SyncValue", new[] { LevelProfile.main.firstStarScore / 2, 0, 0, 0, 0, 0 });
                 Assert.True(Host.RunUntil(() => pet.lastScale == 1.25f));
 
-                Swap();
+                Duel.Swap();
+                Assert.True(seat.WaitRfc("SyncValue", args => ((int[])args[0])[0] > 0));
+                Assert.True(SessionAssistant.main.isPlaying);
+                do Duel.Swap(); while (SessionAssistant.main.isPlaying);
                 Assert.True(Host.RunUntil(() => GameSystem.Instance.endGameMsg != null));
                 Assert.Equal((EndGameEnum.Complete, CONST.ROOM_WIN[0] * 3), (GameSystem.Instance.endGameMsg.type, GameSystem.Instance.endGameMsg.reward));
                 Assert.Equal(-CONST.ROOM_COST[0], seat.Wait<EndGameMsg>().reward);
@@ -156,7 +153,7 @@ namespace Game.Tests
                 Assert.True(SessionAssistant.main.isPlaying && SessionAssistant.main.timeLeft > 59);
                 Host.Press("OnCloseTipButton");
 
-                Swap();
+                Duel.Swap();
                 Assert.True(Jams("Jam A") >= 3);
                 Assert.True(seat.WaitRfc("SwapChip"));
                 var turn = seat.Wait<SwitchTurnMsg>(m => m.name == seat.userName);
@@ -179,6 +176,7 @@ namespace Game.Tests
                 Assert.True(Host.RunUntil(() => GameSystem.Instance.endGameMsg != null));
                 Assert.Equal((EndGameEnum.Complete | EndGameEnum.Timeout, CONST.ROOM_WIN[0]), (GameSystem.Instance.endGameMsg.type, GameSystem.Instance.endGameMsg.reward));
                 Assert.Equal(-CONST.ROOM_COST[0], seat.Wait<EndGameMsg>().reward);
+                Assert.Matches(@"^时间到！\n[1-9]\d* ?%占领，胜利！$", Result("YouWin").tipText.text);
             }
         }
 
@@ -203,14 +201,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LeavingTheRoomReturnsToTheMenu()
+        public void LeavingTheRoomReturnsToTheMenuAndTheNextRoomHasItsOwnChannel()
         {
             using (var seat = Pair(RoomType.BackToBack))
             {
                 Host.Press("OnLeaveRoomButton");
-                Assert.True(Host.RunUntil(() => Host.Loaded("MenuScene")));
+                Assert.True(Host.RunUntil(() => Host.Loaded("MenuScene") && !TNetSystem.isInChannel));
                 Assert.False(Host.Loaded("BackToBackScene"));
                 Assert.Equal(0, GameSystem.rejoinID);
+                seat.Send(CustomPacketEnum.LeaveRoomCmd, new LeaveRoomCmd());
+                seat.Wait<JoinRoomMsg>();
+            }
+            using (var seat = Start(RoomType.BackToBack, login: false))
+            {
+                Assert.Equal(GameSystem.Instance.JoinRoomMsg.roomID, TNetSystem.channelID);
+                Assert.True(seat.WaitRfc("SyncValue"));
             }
         }
 

@@ -55,9 +55,9 @@ namespace Game.Tests
             return found;
         }
 
-        public bool WaitRfc(string rfc)
+        public bool WaitRfc(string rfc, Func<object[], bool> fits = null)
         {
-            return Host.RunUntil(() => { client.ProcessPackets(); return rfcs.Any(r => r.rfc == rfc); });
+            return Host.RunUntil(() => { client.ProcessPackets(); return rfcs.Any(r => r.rfc == rfc && (fits == null || fits(r.args))); });
         }
 
         public void Rfc(uint uid, string rfc, params object[] args) { client.SendRFC(uid, rfc, Target.Others, args); }
@@ -180,6 +180,13 @@ namespace Game.Tests
         }
 
         public static Action<GameObject> SceneContent(string name) { return uFrame.Kernel.SceneManagementService.SceneContent[name]; }
+
+        /// <summary>The player swaps two chips into a line.</summary>
+        public static void Swap()
+        {
+            var (from, to) = FindSwap();
+            Xunit.Assert.True(SessionAssistant.main.SwapByPlayer(from, to));
+        }
 
         /// <summary>A swap that makes a line of three, as the player would find on the board.</summary>
         public static (int2 from, int2 to) FindSwap()
