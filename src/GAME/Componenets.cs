@@ -668,12 +668,12 @@ namespace GAME
     /// </summary>
     public class PlayerInfo
     {
-        public string userName;
-        public string nickname;
-        public string headurl;
+        public string userName = "";
+        public string nickname = "";
+        public string headurl = "";
         public GenderEnum gender;
-        public string pet;
-        public string petNickName;
+        public string pet = "";
+        public string petNickName = "";
         public int weight;
     }
 

@@ -143,12 +143,26 @@ namespace Server
             if (user.player != null) online.Remove(user.player.id);
             user.player = player;
             online[player.id] = user;
+            Console.WriteLine("Player {0} logged in as {1}", player.id, user.userName);
             Send(player, CustomPacketEnum.LoginMsg, new LoginMsg { userName = user.userName, customData = Json(user.data), timestamp = Now });
             SendPets(user, UpdatePetsMsg.UpdateType.Login, user.pets.ToArray());
             Send(player, CustomPacketEnum.CheckVersionMsg, new CheckVersionMsg { verCode = settings.verCode, verName = settings.verName, apkURL = settings.apkURL, updateMsg = settings.updateMsg });
         }
 
-        public void HandleCommand(string command) { Console.WriteLine("Unknown command: " + command); }
+        /// <summary>
+        /// The console: "tip userName func text" shows that user a tip whose confirmation calls func,
+        /// "dlg userName dlgName 0|1" hides or shows one of their pages.
+        /// </summary>
+        public void HandleCommand(string command)
+        {
+            var words = command.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+            var user = words.Length == 4 ? users.Values.FirstOrDefault(u => u.userName == words[1]) : null;
+            if (words.Length != 4 || !(words[0] == "tip" || words[0] == "dlg" && (words[3] == "0" || words[3] == "1")))
+                Console.WriteLine("Unknown command: {0} (tip <userName> <func> <text>, dlg <userName> <dlgName> <0|1>)", command);
+            else if (user?.player == null) Console.WriteLine("{0} is not online", words[1]);
+            else if (words[0] == "tip") Send(user.player, CustomPacketEnum.ShowTipMsg, new ShowTipMsg { tip = words[3], func = words[2] });
+            else Send(user.player, CustomPacketEnum.ShowDlgMsg, new ShowDlgMsg { dlgName = words[2], show = words[3] == "1" });
+        }
 
         public void HandlePlayerConnect(Player player) { Console.WriteLine("Player {0} connected", player.id); }
 

@@ -410,7 +410,7 @@ namespace TNet
     /// </summary>
     public class TNUdpLobbyClient : TNLobbyClient
     {
-        UdpClient udp;
+        volatile UdpClient udp;
         float nextRequest;
         readonly ConcurrentQueue<byte[]> replies = new ConcurrentQueue<byte[]>();
 
@@ -424,7 +424,11 @@ namespace TNet
                 try
                 {
                     var from = new IPEndPoint(IPAddress.Any, 0);
-                    while (true) replies.Enqueue(socket.Receive(ref from));
+                    while (udp == socket)
+                    {
+                        var data = socket.Receive(ref from);
+                        if (data.Length > 0 && udp == socket) replies.Enqueue(data);
+                    }
                 }
                 catch (Exception) { }
             }) { IsBackground = true }.Start();

@@ -39,6 +39,8 @@ namespace Game.Tests
             Assert.False(TNetSystem.isConnected);
             Assert.True(Host.Logged("Network disconnect"));
             Assert.True(Host.RunUntil(() => TNetSystem.isConnected));
+            Host.Frames(60);
+            Assert.False(Host.Logged("Exception"));
 
             Host.Click(Host.Button(GameObject.Find("MenuScene") ?? disconnect, "OnDisconnectButton"));
             Host.Frames();

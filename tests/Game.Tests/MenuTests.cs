@@ -41,6 +41,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheServerConsoleSendsTipsWithAnActionAndShowsPages()
+        {
+            Login(withPet: false);
+            server.Handler.HandleCommand("tip " + UserSystem.me.userName + " NeedMoreSeed 金币活动开始啦");
+            Assert.True(Host.ConfirmUntil("金币活动开始啦"));
+            Host.Press("OnNextTipButton");
+            Assert.True(Showing("Store"));
+
+            server.Handler.HandleCommand("dlg " + UserSystem.me.userName + " YQSDlg 1");
+            Assert.True(Showing("YQSDlg"));
+            var page = GameObject.Find("YQSDlg");
+            server.Handler.HandleCommand("dlg " + UserSystem.me.userName + " YQSDlg 0");
+            Assert.True(Host.RunUntil(() => !page.activeSelf));
+        }
+
+        [Fact]
         public void AShakeWinsCoinsThatAreCollected()
         {
             Login();
@@ -334,6 +350,16 @@ namespace Game.Tests
             Assert.True(Host.RunUntil(() => card.nameText.text == "对手"));
             Assert.Equal(("性别: 帅哥", "宠物: 小猫(涩会猫)", "800"), (card.genderText.text, card.petText.text, card.weightText.text));
             Assert.True(Host.RunUntil(() => card.headImg.image.color.a == 0));
+        }
+
+        [Fact]
+        public void TheOwnCardWithoutAFightingPetShowsNoPet()
+        {
+            Login(withPet: false);
+            Host.Press("OnMyInfoButton");
+            var card = Wait<PopupInfoPanel>();
+            Assert.True(Host.RunUntil(() => card.petText.text == "宠物: ()"));
+            Assert.Equal("0", card.weightText.text);
         }
 
         [Fact]
