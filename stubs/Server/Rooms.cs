@@ -92,7 +92,7 @@ namespace Server
         /// <summary>Out of the room and out of its channel.</summary>
         void Leave(User user, Room room)
         {
-            if (user.player?.channel?.id == room.id) server?.Leave(user.player);
+            if (user.player.channel?.id == room.id) server.Leave(user.player);
             room.seats[Array.IndexOf(room.seats, user)] = null;
             room.ready.Remove(user);
             if (room.seats.All(s => s == null)) rooms.Remove(room.id);
