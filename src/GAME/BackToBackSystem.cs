@@ -212,7 +212,7 @@ namespace GAME
             // mass return to 1.
             var id = group.GetComponent<UnityJellySprite>();
             var d = group.originalPos - id.transform.localPosition;
-            id.transform.position += d;
+            id.transform.localPosition += d;
             id.SetPosition(group.transform.position, false);
             id.Scale(1 / group.lastScale);
             group.lastScale = 1;

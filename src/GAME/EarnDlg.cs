@@ -135,6 +135,7 @@ namespace GAME
                 if (numbers.Count > 0)
                 {
                     this.SwitchScene("", "EarnDlg");
+                    isShow = true;
                 }
                 if (PlayerPrefs.GetInt("join_id") > 0)
                 {

@@ -25,8 +25,8 @@ namespace GAME
         protected override void EarnWeightDlgWeightShowCreated(WeightShow data, WeightShow group)
         {
             group.weightText.text = "+" + weight.ToString();
-            // The cast yields null if the loaded resource is not a RenderTexture.
-            group.iconImage.texture = Resources.Load("Pets/" + PetDlg.GetPetIcon(petName)) as RenderTexture;
+            // The cast yields null if the loaded resource is not a Texture.
+            group.iconImage.texture = Resources.Load("Pets/" + PetDlg.GetPetIcon(petName)) as Texture;
             AudioAssistant.Shot("Buy");
         }
 

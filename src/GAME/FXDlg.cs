@@ -60,8 +60,8 @@ namespace GAME {
         public void OnShareButton(NormalButton button)
         {
             var name = UserSystem.me.customData.Query("n", "");
-            var jc = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
             // Android only. The current activity must have a shareUrl method that accepts these
             // five arguments.
             jo.Call("shareUrl", button.ints[0], "http://match.game.example/share.html", string.Format("{0} 邀请你一起玩\n《消消食神大战》", name), "", button.ints[1].ToString());

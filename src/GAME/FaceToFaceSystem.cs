@@ -304,7 +304,7 @@ namespace GAME
             }
             var id = group.GetComponent<UnityJellySprite>();
             var d = group.originalPos - id.transform.localPosition;
-            id.transform.position += d;
+            id.transform.localPosition += d;
             id.SetPosition(group.transform.position, false);
 
             // Unlike back-to-back, the start applies the current jam share instead of resetting

@@ -61,9 +61,9 @@ namespace GAME {
         {
             var item = UserSystem.Instance.GetFightPet();
             if(item == null) return;
-            // The loaded asset must be a RenderTexture. Any other type makes the as-cast yield
+            // The loaded asset must be a Texture. Any other type makes the as-cast yield
             // null.
-            source.GetComponent<UI.RawImage>().texture = Resources.Load("Pets/" + PetDlg.GetPetIcon(item.name)) as RenderTexture;
+            source.GetComponent<UI.RawImage>().texture = Resources.Load("Pets/" + PetDlg.GetPetIcon(item.name)) as Texture;
         }
 
         protected override void FeedDlgFightPetInfoOnEnableHandler(EnableDispatcher data, FightPetInfo source)

@@ -200,7 +200,7 @@ namespace GAME {
 
             // A positive reward means a win. Zero or a negative reward means a loss.
             UIAssistant.main.ShowPage(reward > 0 ? "TargetIsReached" : "TargetNotReached");
-            AudioAssistant.Shot("TargetIsReached");
+            if (reward > 0) AudioAssistant.Shot("TargetIsReached");
             yield return StartCoroutine(Berry.Utils.Utils.WaitFor(() => CPanel.uiAnimation == 0, 0.4f));
             if(GameCamera.main.playing)
             {

@@ -27,7 +27,7 @@ namespace GAME {
             source.StartCoroutine( "ShowBombCoroutine" );
         }
         protected override void IntroductionDlgTestFieldOnDisableHandler( DisableDispatcher data, TestField source ) {
-            StopCoroutine( "ShowBombCoroutine" );
+            source.StopCoroutine( "ShowBombCoroutine" );
         }
         protected override void IntroductionDlgBombSelectorSelectedChanged( BombSelector data, BombSelector group, PropertyChangedEvent<bool> value ) {
             if( group.selected ) {

@@ -19,7 +19,7 @@ namespace GAME {
             if( locally ) {
                 var stream = new System.IO.MemoryStream();
                 dataNode.Write( new System.IO.BinaryWriter( stream ), true );
-                UnityEngine.PlayerPrefs.SetString( "game_data", System.Convert.ToBase64String( stream.GetBuffer() ) );
+                UnityEngine.PlayerPrefs.SetString( "game_data", System.Convert.ToBase64String( stream.ToArray() ) );
             } else {
                 CmdSystem.SendCmd( CustomPacketEnum.SaveDataCmd, () => new SaveDataCmd { node = dataNode } );
             }

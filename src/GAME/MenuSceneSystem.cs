@@ -97,8 +97,8 @@ namespace GAME
         }
 
         public void OnSubscribeButton( NormalButton button ) {
-            var jc = new UnityEngine.AndroidJavaClass( "com.unity3d.player.UnityPlayer" );
-            var jo = jc.GetStatic<UnityEngine.AndroidJavaObject>( "currentActivity" );
+            using var jc = new UnityEngine.AndroidJavaClass( "com.unity3d.player.UnityPlayer" );
+            using var jo = jc.GetStatic<UnityEngine.AndroidJavaObject>( "currentActivity" );
             jo.Call( "subscribeMsg" );
         }
 

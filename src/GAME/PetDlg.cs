@@ -83,7 +83,7 @@ namespace GAME {
             group.fightButton.interactable = pet.id != me.customData.QueryInt("fp",0);
             group.daysText.text = ((UserSystem.Instance.serverTime - pet.customData.QueryInt("b", 0))/86400 + 1).ToString();
             group.weightText.text = pet.quantity.ToString();
-            group.iconImage.texture = Resources.Load("Pets/" + GetPetIcon(pet.name)) as RenderTexture;
+            group.iconImage.texture = Resources.Load("Pets/" + GetPetIcon(pet.name)) as Texture;
         }
 
         public void OnRenamePetButton(NormalButton button) {

@@ -57,7 +57,7 @@ namespace GAME {
                 source.nameText.text = PetDlg.GetRawName(weights[index].name);
                 source.weightText.text = weights[index].weight.ToString();
                 source.ownerText.text = weights[index].owner;
-                source.iconImage.texture = Resources.Load("Pets/" + PetDlg.GetPetIcon(weights[index].name)) as RenderTexture;
+                source.iconImage.texture = Resources.Load("Pets/" + PetDlg.GetPetIcon(weights[index].name)) as Texture;
                 source.iconImage.transform.localScale = Vector3.one;
             }
             else

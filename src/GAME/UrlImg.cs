@@ -91,7 +91,7 @@ namespace GAME
         }
         IEnumerator LoadCoroutine(string uri)
         {
-            var request = UnityWebRequestTexture.GetTexture(uri);
+            using var request = UnityWebRequestTexture.GetTexture(uri);
             yield return request.SendWebRequest();
             if (request.isDone && string.IsNullOrEmpty(request.error))
             {

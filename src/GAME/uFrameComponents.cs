@@ -406,7 +406,7 @@ namespace GAME
             // instead of the next threshold.
             if (level >= CONST.YQS_SEEDS.Length - 1)
             {
-                source.tip.text = string.Format("恭喜你已经达到VIP{0}啦！！！", CONST.YQS_SEEDS.Length);
+                source.tip.text = string.Format("恭喜你已经达到VIP{0}啦！！！", CONST.YQS_SEEDS.Length - 1);
             }
             else
             {
@@ -470,8 +470,8 @@ namespace GAME
                 group.shakeObject.DOPunchRotation(new Vector3(0, 0, 15), 1.5f, 6, 1.0f).OnComplete(() => {UIAssistant.main.ShowPage("YYY2Dlg");});
                 // Vibration goes through the Unity Android activity and needs its currentActivity
                 // to define doVibrate.
-                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+                using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                using AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
                 currentActivity.Call("doVibrate");
             }
         }

@@ -2,7 +2,7 @@
 // The Java side's call-backs into the game (OnWXLoginOK, OnWXShareOK, OnPaid) are made by the host.
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : System.IDisposable
     {
         readonly string className;
         public AndroidJavaObject(string className) { this.className = className; }
@@ -14,6 +14,7 @@ namespace UnityEngine
         {
             Debug.LogFormat("[Android] {0}.{1}({2})", className, methodName, string.Join(", ", args));
         }
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -172,8 +172,8 @@ namespace UnityEngine
 
     public static class Resources
     {
-        /// <summary>Every asset is a blank placeholder texture named by its path.</summary>
-        public static Object Load(string path) { return new RenderTexture { name = path }; }
+        /// <summary>Every asset is a blank placeholder image, as Unity loads an imported picture, named by its path.</summary>
+        public static Object Load(string path) { return new Texture2D(1, 1) { name = path }; }
     }
 
     public enum SystemLanguage { Chinese = 6, English = 10 }

@@ -12,7 +12,7 @@ namespace UnityEngine.Networking
         public override bool isDone { get { return task.IsCompleted; } }
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly string uri;
@@ -35,6 +35,7 @@ namespace UnityEngine.Networking
 
         public bool isDone { get { return operation != null && operation.isDone; } }
         public string error { get; private set; }
+        public void Dispose() { }
     }
 
     public static class UnityWebRequestTexture

@@ -263,6 +263,7 @@ namespace Game.Tests
             Host.Coins(server, 200);
             Click("FeedPetButton");
             Assert.True(Host.RunUntil(() => Host.Get<WeightShow>()?.weightText.text == "+" + CONST.FEED_VALUE[0]));
+            Assert.Equal("Pets/" + PetDlg.GetPetIcon("Pet1"), Host.Get<WeightShow>().iconImage.texture?.name);
             Assert.True(Host.RunUntil(() => Coins() == 200 - CONST.FEED_COST[0] && info.weightText.text == "750"));
         }
 
@@ -282,7 +283,7 @@ namespace Game.Tests
             Assert.True(info.prevButton.gameObject.activeSelf && !info.nextButton.gameObject.activeSelf);
 
             Host.Press("OnPrevPetButton");
-            Assert.Equal((0, CONST.PET_NICKNAMES[0], "600"), (info.index, info.nicknameText.text, info.weightText.text));
+            Assert.Equal((0, CONST.PET_NICKNAMES[0], "600", "Pets/" + PetDlg.GetPetIcon("Pet1")), (info.index, info.nicknameText.text, info.weightText.text, info.iconImage.texture?.name));
             Assert.True(info.fightButton.interactable);
             Menu.Get<InputField>("NewName").text = "小牛";
             Host.Press("OnRenamePetButton");
@@ -300,7 +301,7 @@ namespace Game.Tests
             Assert.True(Showing("RankDlg"));
             Assert.True(Host.RunUntil(() => Menu.Get<RankCell>("Rank0").weightText.text == "99999"));
             var cells = Enumerable.Range(0, 3).Select(i => Menu.Get<RankCell>("Rank" + i)).ToArray();
-            Assert.Equal(("1", CONST.PET_NICKNAMES[0], UserSystem.me.customData.Query("n", "")), (cells[0].rankText.text, cells[0].nameText.text, cells[0].ownerText.text));
+            Assert.Equal(("1", CONST.PET_NICKNAMES[0], UserSystem.me.customData.Query("n", ""), "Pets/" + PetDlg.GetPetIcon("Pet1")), (cells[0].rankText.text, cells[0].nameText.text, cells[0].ownerText.text, cells[0].iconImage.texture?.name));
             var weights = cells.Where(c => c.weightText.text != "----").Select(c => int.Parse(c.weightText.text)).ToList();
             Assert.Equal(weights.OrderByDescending(w => w), weights);
         }
