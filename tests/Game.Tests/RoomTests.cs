@@ -118,6 +118,9 @@ namespace Game.Tests
         [Fact]
         public void ARaceSyncsProgressAndTimeAndTheFirstToFinishWins()
         {
+            // Each race gets a random board, and a first swap whose cascade reaches the target ends
+            // the race before any progress is synced: such a race is dealt again.
+            for (int deal = 1; ; deal++)
             using (var seat = Start(RoomType.BackToBack))
             {
                 Assert.True(seat.WaitRfc("SyncTime"));
@@ -127,6 +130,7 @@ namespace Game.Tests
                 Assert.True(Host.RunUntil(() => pet.lastScale == 1.25f));
 
                 Duel.Swap();
+                if (!SessionAssistant.main.isPlaying && deal < 5) continue;
                 Assert.True(seat.WaitRfc("SyncValue", args => ((int[])args[0])[0] > 0));
                 Assert.True(SessionAssistant.main.isPlaying);
                 do Duel.Swap(); while (SessionAssistant.main.isPlaying);
@@ -134,6 +138,7 @@ namespace Game.Tests
                 Assert.Equal((EndGameEnum.Complete, CONST.ROOM_WIN[0] * 3), (GameSystem.Instance.endGameMsg.type, GameSystem.Instance.endGameMsg.reward));
                 Assert.Equal(-CONST.ROOM_COST[0], seat.Wait<EndGameMsg>().reward);
                 Assert.True(Host.RunUntil(() => UserSystem.me.customData.QueryInt("s", 0) == 200 + CONST.ROOM_WIN[0] * 3));
+                return;
             }
         }
 
