@@ -55,7 +55,7 @@ namespace GAME
             }
         }
 
-        protected override void FaceToFaceSystemBackToBackApplicationPauseEventHandler(ApplicationPauseEvent data, BackToBack group)
+        protected override void BackToBackSystemBackToBackApplicationPauseEventHandler(ApplicationPauseEvent data, BackToBack group)
         {
             // Pausing mid-game drops the connection, and the disconnect handler then sends the
             // player back to the menu.
@@ -98,11 +98,11 @@ namespace GAME
         {
             // This needs at least one MultipleComponent. The multiplier is only sent when the
             // target was reached; otherwise it is 1.
-            short mul = (short)MultipleComponentManager.Components[0].multiple;
+            short multiplier = (short)MultipleComponentManager.Components[0].multiple;
             CmdSystem.SendCmd(CustomPacketEnum.EndGameCmd, () => new EndGameCmd()
             {
                 type = SessionAssistant.main.reachedTheTarget ? EndGameEnum.Complete : EndGameEnum.Timeout,
-                multiple = SessionAssistant.main.reachedTheTarget ? mul : (short)1
+                multiple = SessionAssistant.main.reachedTheTarget ? multiplier : (short)1
             });
         }
 
@@ -174,16 +174,16 @@ namespace GAME
                     t = 1 - (float)progress.values[0] / SessionAssistant.main.blockCountTotal;
                     break;
                 case FieldTarget.Color:
-                    int total = 0, total2 = 0;
+                    int targetTotal = 0, leftTotal = 0;
                     foreach (int v in progress.values)
                     {
-                        total2 += v;
+                        leftTotal += v;
                     }
                     foreach (int v in LevelProfile.main.countOfEachTargetCount)
                     {
-                        total += v;
+                        targetTotal += v;
                     }
-                    t = 1 - (float)total2 / total;
+                    t = 1 - (float)leftTotal / targetTotal;
                     break;
                 case FieldTarget.SugarDrop:
                     t = (float)progress.values[0] / LevelProfile.main.targetSugarDropsCount;
@@ -192,14 +192,14 @@ namespace GAME
                     t = (float)progress.values[0] / Slot.all.Count;
                     break;
             }
-            var id = group.GetComponent<UnityJellySprite>();
+            var jellySprite = group.GetComponent<UnityJellySprite>();
             // Scale is applied relative to the last value, so it is divided by lastScale. E.g.
             // going from t = 0.5 to t = 1 calls Scale(1.5 / 1.25 = 1.2).
-            id.Scale((1 + t / 2) / group.lastScale);
+            jellySprite.Scale((1 + t / 2) / group.lastScale);
             group.lastScale = (1 + t / 2);
 
-            id.m_Mass = 1 + t;
-            id.InitMass();
+            jellySprite.m_Mass = 1 + t;
+            jellySprite.InitMass();
         }
 
         protected override void BackToBackSystemFightPetGameStartEventHandler(GameStartEvent data, FightPet group)
@@ -210,15 +210,15 @@ namespace GAME
             }
             // Moves the pet back to its Awake position and undoes the last growth, so scale and
             // mass return to 1.
-            var id = group.GetComponent<UnityJellySprite>();
-            var d = group.originalPos - id.transform.localPosition;
-            id.transform.localPosition += d;
-            id.SetPosition(group.transform.position, false);
-            id.Scale(1 / group.lastScale);
+            var jellySprite = group.GetComponent<UnityJellySprite>();
+            var d = group.originalPos - jellySprite.transform.localPosition;
+            jellySprite.transform.localPosition += d;
+            jellySprite.SetPosition(group.transform.position, false);
+            jellySprite.Scale(1 / group.lastScale);
             group.lastScale = 1;
 
-            id.m_Mass = 1;
-            id.InitMass();
+            jellySprite.m_Mass = 1;
+            jellySprite.InitMass();
         }
 
         protected override void BackToBackSystemFightPetProgressEventHandler(ProgressEvent data, FightPet group)

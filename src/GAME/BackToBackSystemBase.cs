@@ -169,7 +169,7 @@ namespace GAME
             // receiving events once the system is disposed.
             this.OnEvent<NetworkDisconnectEvent>().Subscribe(p1 => { this.BackToBackSystemBackToBackNetworkDisconnectEventFilter(p1); }).DisposeWith(this);
             this.OnEvent<GameOverEvent>().Subscribe(p2 => { this.BackToBackSystemBackToBackGameOverEventFilter(p2); }).DisposeWith(this);
-            this.OnEvent<ApplicationPauseEvent>().Subscribe(p3 => { this.FaceToFaceSystemBackToBackApplicationPauseEventFilter(p3); }).DisposeWith(this);
+            this.OnEvent<ApplicationPauseEvent>().Subscribe(p3 => { this.BackToBackSystemBackToBackApplicationPauseEventFilter(p3); }).DisposeWith(this);
             this.OnEvent<ProgressEvent>().Subscribe(p4 => { this.BackToBackSystemFightPetProgressEventFilter(p4); }).DisposeWith(this);
             // GameStartEvent is subscribed twice, once for BackToBack and once for FightPet. Both
             // run for every game start, each walking its own component list.
@@ -232,18 +232,18 @@ namespace GAME
         /// <summary>
         /// Override point, called once per enabled BackToBack component on application pause.
         /// </summary>
-        protected virtual void FaceToFaceSystemBackToBackApplicationPauseEventHandler(ApplicationPauseEvent data, BackToBack group)
+        protected virtual void BackToBackSystemBackToBackApplicationPauseEventHandler(ApplicationPauseEvent data, BackToBack group)
         {
         }
         
-        protected void FaceToFaceSystemBackToBackApplicationPauseEventFilter(ApplicationPauseEvent data)
+        protected void BackToBackSystemBackToBackApplicationPauseEventFilter(ApplicationPauseEvent data)
         {
             var components = this.BackToBackManager.Components;
             for (int i = 0; (i < components.Count); i = (i + 1))
             {
                 if (components[i].Enabled)
                 {
-                    this.FaceToFaceSystemBackToBackApplicationPauseEventHandler(data, components[i]);
+                    this.BackToBackSystemBackToBackApplicationPauseEventHandler(data, components[i]);
                 }
             }
         }

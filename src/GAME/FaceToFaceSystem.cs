@@ -266,14 +266,14 @@ namespace GAME
             {
                 t = (float)DuelTargetPanel.jamBcount / Slot.all.Count;
             }
-            var id = group.GetComponent<UnityJellySprite>();
+            var jellySprite = group.GetComponent<UnityJellySprite>();
             // Scale is relative, so the new size is divided by lastScale, e.g. going from 1.25 to
             // 1.5 calls Scale(1.2).
-            id.Scale((1 + t / 2) / group.lastScale);
+            jellySprite.Scale((1 + t / 2) / group.lastScale);
             group.lastScale = (1 + t / 2);
 
-            id.m_Mass = 1 + t;
-            id.InitMass();
+            jellySprite.m_Mass = 1 + t;
+            jellySprite.InitMass();
         }
 
         protected override void FaceToFaceSystemMatchSolutionEventHandler(MatchSolutionEvent data, FightPet group)
@@ -302,10 +302,10 @@ namespace GAME
             {
                 return;
             }
-            var id = group.GetComponent<UnityJellySprite>();
-            var d = group.originalPos - id.transform.localPosition;
-            id.transform.localPosition += d;
-            id.SetPosition(group.transform.position, false);
+            var jellySprite = group.GetComponent<UnityJellySprite>();
+            var d = group.originalPos - jellySprite.transform.localPosition;
+            jellySprite.transform.localPosition += d;
+            jellySprite.SetPosition(group.transform.position, false);
 
             // Unlike back-to-back, the start applies the current jam share instead of resetting
             // the pet to size 1.
