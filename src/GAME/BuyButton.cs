@@ -172,7 +172,7 @@ namespace GAME {
         [ContextMenu("show_price")]
         public void ShowPrice() {
             if ((this.nameText != null)) {
-                this.nameText.text = CONST.ITEM_NAMES[(((int)(CONST.SC_TYPE[this.id])) - 1)];
+                this.nameText.text = CONST.ITEM_NAMES[CONST.SC_TYPE[this.id] - ItemType.seed];
             }
             if ((this.amount != null)) {
                 this.amount.number = CONST.SC_NUMBER[this.id];

@@ -93,17 +93,17 @@ namespace GAME
                     // Pet item values are offset by 11 into PET_NICKNAMES and pets; other items
                     // are offset by 1 into ITEM_NAMES and icons. Scaling to zero hides the image
                     // that is not used.
-                    int idx = (int)group.item - 11;
-                    group.itemText.text = CONST.PET_NICKNAMES[idx];
-                    group.petImage.texture = group.pets[idx];
+                    int petIndex = group.item - ItemType.pet1;
+                    group.itemText.text = CONST.PET_NICKNAMES[petIndex];
+                    group.petImage.texture = group.pets[petIndex];
                     group.petImage.transform.localScale = Vector3.one;
                     group.itemImage.transform.localScale = Vector3.zero;
                     break;
 
                 default:
-                    int idx2 = (int)group.item - 1;
-                    group.itemText.text = CONST.ITEM_NAMES[idx2];
-                    group.itemImage.sprite = group.icons[idx2];
+                    int itemIndex = group.item - ItemType.seed;
+                    group.itemText.text = CONST.ITEM_NAMES[itemIndex];
+                    group.itemImage.sprite = group.icons[itemIndex];
                     group.itemImage.transform.localScale = Vector3.one;
                     group.petImage.transform.localScale = Vector3.zero;
                     break;

@@ -59,7 +59,7 @@ namespace GAME {
 
         public void OnShareButton(NormalButton button)
         {
-            var name = UserSystem.me.customData.Query("n", "");
+            var name = UserSystem.me.customData.Query(DB.NICKNAME, "");
             using var jc = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
             using var jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
             // Android only. The current activity must have a shareUrl method that accepts these

@@ -89,7 +89,7 @@ namespace GAME {
         {
             // Compares against the displayed price, so ShowPrice must already have run for this
             // button. A missing "s" value counts as 0.
-            if(UserSystem.me.customData.QueryInt("s", 0) < source.foodPrice.number)
+            if(UserSystem.me.customData.QueryInt(DB.SEED, 0) < source.foodPrice.number)
             {
                 TipDlg.ShowTip("你的金币不足哦，快去充值吧。", () =>
                 {
@@ -100,13 +100,13 @@ namespace GAME {
                 return;
             }
 
-            // The command is built by a factory. The id comes from the "fp" value and index picks
+            // The command is built by a factory. The id comes from the DB.FIGHT_PET value and index picks
             // the food option.
             CmdSystem.SendCmd(CustomPacketEnum.FeedPetCmd, () =>
             {
                 return new FeedPetCmd
                 {
-                    id = UserSystem.me.customData.QueryInt("fp", 0),
+                    id = UserSystem.me.customData.QueryInt(DB.FIGHT_PET, 0),
                     index = source.index,
                 };
             });

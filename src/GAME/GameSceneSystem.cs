@@ -161,7 +161,7 @@ namespace GAME {
         public void OnInviteButton(NormalButton button)
         {
             var roomType = 7.ToString();
-            var name = UserSystem.me.customData.Query("n", "");
+            var name = UserSystem.me.customData.Query(DB.NICKNAME, "");
             // GetString returns an empty string when "ext_address" is unset. The link carries the
             // server and room number so the friend can open this room.
             var server = PlayerPrefs.GetString("ext_address");

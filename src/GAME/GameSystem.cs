@@ -93,8 +93,8 @@ namespace GAME {
         }
 
         /// <summary>
-        /// JoinRoomMsg must already be set. Face-to-face rooms get a time limit of 300 with no AI,
-        /// whatever the level defines.
+        /// JoinRoomMsg must already be set. Face-to-face rooms get a time limit of CONST.F2F_LIMIT
+        /// with no AI, whatever the level defines.
         /// </summary>
         private bool LoadLevel(int level)
         {
@@ -104,7 +104,7 @@ namespace GAME {
                 if(JoinRoomMsg.roomType == RoomType.FaceToFace)
                 {
                     LevelProfile.main.limitation = Limitation.Time;
-                    LevelProfile.main.limit = 300;
+                    LevelProfile.main.limit = CONST.F2F_LIMIT;
                     LevelProfile.main.use_ai = false;
                 }
                 return true;
@@ -120,7 +120,7 @@ namespace GAME {
             if(data.sceneName == "BackToBackScene" || data.sceneName == "FaceToFaceScene")
             {
                 if(!TNetSystem.isInChannel)
-                    TNetSystem.JoinChannel(JoinRoomMsg.roomID, "", true, 2, "<channel-password>", true);
+                    TNetSystem.JoinChannel(JoinRoomMsg.roomID, "", true, CONST.PLAYER_COUNT, "<channel-password>", true);
             }
             
             // The scene name must equal roomType plus "Scene", for example FaceToFace gives

@@ -53,16 +53,16 @@ namespace GAME {
         {
             var me = UserSystem.me;
             playerInfo = new PlayerInfo();
-            playerInfo.nickname = me.customData.Query("n", "");
-            playerInfo.headurl = me.customData.Query("h", "");
-            playerInfo.gender = (GenderEnum)me.customData.QueryInt("g", 0);
+            playerInfo.nickname = me.customData.Query(DB.NICKNAME, "");
+            playerInfo.headurl = me.customData.Query(DB.HEADURL, "");
+            playerInfo.gender = (GenderEnum)me.customData.QueryInt(DB.GENDER, 0);
             var item = UserSystem.Instance.GetFightPet();
             // Without a fight pet, the pet name, nickname and weight keep their defaults.
             if(item != null)
             {
                 playerInfo.pet = item.name;
                 playerInfo.petNickName = item.showName;
-                playerInfo.weight = me.customData.QueryInt("s", 0);
+                playerInfo.weight = me.customData.QueryInt(DB.SEED, 0);
             }
             UIAssistant.main.ShowPage("InfoDlg");
         }

@@ -68,19 +68,19 @@ namespace GAME
                 TipDlg.ShowTip( "你还没有参战宠物哦。", null );
                 return;
             }
-            // Coins come from customData key "s", default 0. level indexes ROOM_COST, MIN_WEIGHT
+            // Coins come from customData key DB.SEED, default 0. level indexes ROOM_COST, MIN_WEIGHT
             // and MAX_WEIGHT, so each needs an entry per RoomLevel.
-            var s = UserSystem.me.customData.QueryInt( "s", 0 );
+            var seed = UserSystem.me.customData.QueryInt( DB.SEED, 0 );
             var cost = CONST.ROOM_COST[(int)source.level];
-            if( s < cost ) {
+            if( seed < cost ) {
                 TipDlg.ShowTip( string.Format("<color=#FF0000>{0}</color>每场需要扣除<color=#FF0000>{1}</color>金币。你的金币不足哦，快去充值吧。", GlobalFunc.GetLevelName( source.level ), cost), NeedMoreSeed );
                 return;
             }
-            if( s < CONST.MIN_WEIGHT[(int)source.level] ) {
+            if( seed < CONST.MIN_WEIGHT[(int)source.level] ) {
                 TipDlg.ShowTip( "你的金币不够啦，快去免费领金币吧。", NeedMoreSeed );
                 return;
             }
-            if( s > CONST.MAX_WEIGHT[( int )source.level] ) {
+            if( seed > CONST.MAX_WEIGHT[( int )source.level] ) {
                 TipDlg.ShowTip( "你的金币太多啦，去更高级的场战斗吧。", null );
                 return;
             }
@@ -103,8 +103,7 @@ namespace GAME
         }
 
         protected override void MenuSceneSystemMyHeadCreated(MyHead data, MyHead group) {
-            var u = group.GetComponent<UrlImg>();
-            u.url = UserSystem.me.customData.Query( "h", "" );
+            group.GetComponent<UrlImg>().url = UserSystem.me.customData.Query( DB.HEADURL, "" );
         }
 
         public MenuSceneSystem() {

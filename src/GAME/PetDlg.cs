@@ -37,7 +37,7 @@ namespace GAME {
     /// </summary>
     [uFrameIdentifier("7f1088b8-03b8-4667-970d-1ae161b6bff0")]
     public class PetDlg : PetDlgBase {
-        private static Dictionary<string, string> name_icon = new Dictionary<string, string>() { { CONST.PET_NAMES [0], "Pet 1" }, { CONST.PET_NAMES [1], "Pet 2" }, { CONST.PET_NAMES [2], "Pet 3" }, { CONST.PET_NAMES [3], "Pet 4" } };
+        private static Dictionary<string, string> name_icon = new Dictionary<string, string>() { { CONST.PET_NAMES [0], CONST.PET_ICON [0] }, { CONST.PET_NAMES [1], CONST.PET_ICON [1] }, { CONST.PET_NAMES [2], CONST.PET_ICON [2] }, { CONST.PET_NAMES [3], CONST.PET_ICON [3] } };
         private static Dictionary<string, string> raw_name = new Dictionary<string, string>() { { CONST.PET_NAMES [0], CONST.PET_NICKNAMES [0] }, { CONST.PET_NAMES [1], CONST.PET_NICKNAMES [1] }, { CONST.PET_NAMES [2], CONST.PET_NICKNAMES [2] }, { CONST.PET_NAMES [3], CONST.PET_NICKNAMES [3] } };
         private static PetDlg _Instance;
         public static string GetPetIcon(string name)
@@ -57,7 +57,7 @@ namespace GAME {
         protected override void PetDlgPetInfoUpdateMsgHandler(UpdateMsg data, PetInfo group)
         {
             group.index = group.index;
-            if(PlayerPrefs.GetInt("join_id") > 0 && data.customData.Contains("fp"))
+            if(PlayerPrefs.GetInt("join_id") > 0 && data.customData.Contains(DB.FIGHT_PET))
                 (MenuSceneSystem.Instance as MenuSceneSystem).RejoinRoom();
         }
         protected override void PetDlgPetInfoUpdatePetsMsgHandler(UpdatePetsMsg data, PetInfo group)
@@ -80,8 +80,8 @@ namespace GAME {
             group.prevButton.gameObject.SetActive(group.index > 0);
             group.nextButton.gameObject.SetActive(group.index < me.pets.Count - 1);
             group.nicknameText.text = pet.showName;
-            group.fightButton.interactable = pet.id != me.customData.QueryInt("fp",0);
-            group.daysText.text = ((UserSystem.Instance.serverTime - pet.customData.QueryInt("b", 0))/86400 + 1).ToString();
+            group.fightButton.interactable = pet.id != me.customData.QueryInt(DB.FIGHT_PET,0);
+            group.daysText.text = ((UserSystem.Instance.serverTime - pet.customData.QueryInt(PET.BIRTHDAY, 0))/86400 + 1).ToString();
             group.weightText.text = pet.quantity.ToString();
             group.iconImage.texture = Resources.Load("Pets/" + GetPetIcon(pet.name)) as Texture;
         }
@@ -100,7 +100,7 @@ namespace GAME {
             if (!button.GetComponent<Button>().interactable)
                 return;
             Inventory pet = UserSystem.me.pets [PetInfoManager.Components [0].index];
-            Mapping customData = new Mapping(); customData.Set("fp", (float)pet.id);
+            Mapping customData = new Mapping(); customData.Set(DB.FIGHT_PET, (float)pet.id);
             CmdSystem.SendCmd((CustomPacketEnum)CustomPacketEnum.UpdateCmd, delegate() {
                 return new UpdateCmd(){customData = customData.toJson()};
             });

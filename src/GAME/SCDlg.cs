@@ -71,7 +71,7 @@ namespace GAME {
             }
             else
             {
-                if(UserSystem.me.customData.QueryInt("s", 0) < source.price.number)
+                if(UserSystem.me.customData.QueryInt(DB.SEED, 0) < source.price.number)
                 {
                     TipDlg.ShowTip("你的金币不足哦，快去充值吧。");
                     return;

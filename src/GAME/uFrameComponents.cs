@@ -143,9 +143,9 @@ namespace GAME
         
         public Core.Inventory GetFightPet()
         {
-            // "fp" holds the id of the fighting pet. Returns null when no owned pet has that id,
+            // DB.FIGHT_PET holds the id of the fighting pet. Returns null when no owned pet has that id,
             // including the default 0 when none is set.
-            int id = GAME.UserSystem.me.customData.QueryInt("fp", 0);
+            int id = GAME.UserSystem.me.customData.QueryInt(DB.FIGHT_PET, 0);
             return GAME.UserSystem.me.pets.FirstOrDefault<Core.Inventory>((Core.Inventory p) => (p.id == id));
         }
         
@@ -196,12 +196,12 @@ namespace GAME
             // Only these six keys are uploaded. Any key missing locally is sent as "" because
             // CopyData substitutes a default.
             Core.Mapping copy = UserSystem.CopyData(new string[] {
-                        "cl",
-                        "nlt",
-                        "s",
-                        "l",
-                        "is",
-                        "ss"});
+                        DB.CURRENT_LEVEL,
+                        DB.NEXT_LIFE_TIME,
+                        DB.SEED,
+                        DB.LIFE,
+                        DB.INVENTORYS,
+                        DB.SCORES});
             // The mapping is copied before the call, so the command's payload is fixed at this
             // moment even though the command is built later by the lambda.
             CmdSystem.SendCmd(CustomPacketEnum.UpdateCmd, () => new UpdateCmd { customData = copy.toJson() });
@@ -278,7 +278,7 @@ namespace GAME
             // as 0. Reward and weight dialogs open in that order, and new entries are appended to
             // group.pets in that order.
             System.Collections.Generic.List<Core.Inventory> pets = data.pets.ToList();
-            pets.Sort((Core.Inventory l, Core.Inventory r) => l.customData.QueryInt("b",0).CompareTo(r.customData.QueryInt("b",0)));
+            pets.Sort((Core.Inventory l, Core.Inventory r) => l.customData.QueryInt(PET.BIRTHDAY,0).CompareTo(r.customData.QueryInt(PET.BIRTHDAY,0)));
             foreach (Core.Inventory p in pets)
             {
                 Core.Inventory c = group.pets.FirstOrDefault<Core.Inventory>((Core.Inventory a) => (a.id == p.id));
@@ -360,7 +360,7 @@ namespace GAME
             // fruits as the last QueryYQS reported, in the order of source.fruits. For example,
             // with fruitNumber 3 and five fruits, the first three show "+seed" and the other two
             // are scaled to zero.
-            int level = GlobalFunc.GetPayLevel(UserSystem.me.customData.QueryInt("p", 0));
+            int level = GlobalFunc.GetPayLevel(UserSystem.me.customData.QueryInt(DB.PAY, 0));
             int seed = CONST.YQS_SEEDS[level];
             for (int i = 0; i < source.fruits.Count; i++)
             {
@@ -401,7 +401,7 @@ namespace GAME
         
         protected override void YQSDlgVipTipOnEnableHandler(EnableDispatcher data, VipTip source)
         {
-            int level = GlobalFunc.GetPayLevel(UserSystem.me.customData.QueryInt("p", 0));
+            int level = GlobalFunc.GetPayLevel(UserSystem.me.customData.QueryInt(DB.PAY, 0));
             // At the last seed index there is no next level, so the top-level message is shown
             // instead of the next threshold.
             if (level >= CONST.YQS_SEEDS.Length - 1)
