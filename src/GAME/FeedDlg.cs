@@ -41,10 +41,9 @@ namespace GAME {
             if(item == null) return;
 
             var level = MenuSceneSystem.Instance.selectedLevel;
-            // selectedLevel is cast to int to index the weight tables, so every RoomLevel value
-            // needs an entry.
+            // selectedLevel is cast to int to index MIN_WEIGHT, so every RoomLevel value needs an
+            // entry.
             var min = CONST.MIN_WEIGHT[(int)level];
-            var max = CONST.MAX_WEIGHT[(int)level];
 
             if(item.quantity >= min)
             {

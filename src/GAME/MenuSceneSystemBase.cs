@@ -111,9 +111,8 @@ protected virtual void MenuSceneSystemFightLevelButtonPointerClickHandler(Pointe
 }
 protected void MenuSceneSystemFightLevelButtonPointerClickFilter(PointerClickDispatcher data)
 {
-// The dispatcher is read as an EcsComponent for its EntityId, which keys the FightLevelButton
-// lookup.
-var source = FightLevelButtonManager[((EcsComponent)data).EntityId];
+// The dispatcher's EntityId keys the FightLevelButton lookup.
+var source = FightLevelButtonManager[data.EntityId];
 if(source == null)
 {
 return;

@@ -114,9 +114,8 @@ protected virtual void MiscSystemMeOnKeyDownHandler(KeyDownDispatcher data, Me s
 }
 protected void MiscSystemMeOnKeyDownFilter(KeyDownDispatcher data)
 {
-// EntityId is read through EcsComponent. The Me lookup uses it, and a null result drops the key
-// press.
-var source = MeManager[((EcsComponent)data).EntityId];
+// The Me lookup uses the dispatcher's EntityId, and a null result drops the key press.
+var source = MeManager[data.EntityId];
 if(source == null)
 {
 return;

@@ -35,31 +35,27 @@ namespace GAME
 
         void FixedUpdate()
         {
-            var _this = this;
-
-
             if (LevelProfile.main.limit == 0) return;
             var multiplyTime3 = BackToBackSystem.Instance.multiplyTime3;
             var multiplyTime2 = BackToBackSystem.Instance.multiplyTime2;
-            var multiplyTime1 = BackToBackSystem.Instance.multiplyTime1;
 
-            var tt = SessionAssistant.main.timeLeft;
+            var timeLeft = SessionAssistant.main.timeLeft;
 
-            if (tt > LevelProfile.main.limit - multiplyTime3) _this.multiple = 3;
-            else if (tt > LevelProfile.main.limit - multiplyTime2) _this.multiple = 2;
-            else _this.multiple = 1;
+            if (timeLeft > LevelProfile.main.limit - multiplyTime3) multiple = 3;
+            else if (timeLeft > LevelProfile.main.limit - multiplyTime2) multiple = 2;
+            else multiple = 1;
 
-            _this.multipleText.text = "x" + _this.multiple;
+            multipleText.text = "x" + multiple;
 
 
-            var full = tt / LevelProfile.main.limit;
+            var full = timeLeft / LevelProfile.main.limit;
 
             var f3 = full;
             var f2 = Mathf.Min(full, 1 - multiplyTime3 / LevelProfile.main.limit);
             var f1 = Mathf.Min(full, 1 - multiplyTime2 / LevelProfile.main.limit);
-            _this.image3.fillAmount = 0.07f + 0.85f * f3;
-            _this.image2.fillAmount = 0.07f + 0.85f * f2;
-            _this.image1.fillAmount = 0.07f + 0.85f * f1;
+            image3.fillAmount = 0.07f + 0.85f * f3;
+            image2.fillAmount = 0.07f + 0.85f * f2;
+            image1.fillAmount = 0.07f + 0.85f * f1;
         }
 
         #region Component

@@ -58,7 +58,7 @@ namespace GAME {
         {
             group.index = group.index;
             if(PlayerPrefs.GetInt("join_id") > 0 && data.customData.Contains(DB.FIGHT_PET))
-                (MenuSceneSystem.Instance as MenuSceneSystem).RejoinRoom();
+                MenuSceneSystem.Instance.RejoinRoom();
         }
         protected override void PetDlgPetInfoUpdatePetsMsgHandler(UpdatePetsMsg data, PetInfo group)
         {
@@ -91,7 +91,7 @@ namespace GAME {
             InputField input = button.objs [0].GetComponent<InputField>();
             if (pet.showName != input.text)
             {
-                CmdSystem.SendCmd((CustomPacketEnum)CustomPacketEnum.RenamePetCmd, delegate(){
+                CmdSystem.SendCmd(CustomPacketEnum.RenamePetCmd, delegate(){
                     return new RenamePetCmd(){id = pet.id, name = input.text};
                 });
             }
@@ -101,7 +101,7 @@ namespace GAME {
                 return;
             Inventory pet = UserSystem.me.pets [PetInfoManager.Components [0].index];
             Mapping customData = new Mapping(); customData.Set(DB.FIGHT_PET, (float)pet.id);
-            CmdSystem.SendCmd((CustomPacketEnum)CustomPacketEnum.UpdateCmd, delegate() {
+            CmdSystem.SendCmd(CustomPacketEnum.UpdateCmd, delegate() {
                 return new UpdateCmd(){customData = customData.toJson()};
             });
         }

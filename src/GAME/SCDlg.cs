@@ -65,7 +65,7 @@ namespace GAME {
                 if (waitMsg)
                     return;
                 waitMsg = true;
-                CmdSystem.SendCmd((CustomPacketEnum)CustomPacketEnum.GetOrderInfoCmd, delegate() {
+                CmdSystem.SendCmd(CustomPacketEnum.GetOrderInfoCmd, delegate() {
                     return new GetOrderInfoCmd(){money=source.price.number, param = source.id};
                 });
             }
@@ -76,7 +76,7 @@ namespace GAME {
                     TipDlg.ShowTip("你的金币不足哦，快去充值吧。");
                     return;
                 }
-                CmdSystem.SendCmd((CustomPacketEnum)CustomPacketEnum.GetRewardCmd, delegate() {
+                CmdSystem.SendCmd(CustomPacketEnum.GetRewardCmd, delegate() {
                     return new GetRewardCmd(){type = RewardType.GetSC, param = source.id};
                 });
             }
@@ -102,7 +102,7 @@ namespace GAME {
             }
             source.button.interactable = false;
             ProfileAssistant.main.local_profile ["star"] = ProfileAssistant.main.local_profile ["star"] - source.price.number;
-            CmdSystem.SendCmd((CustomPacketEnum)CustomPacketEnum.GetRewardCmd, delegate() {
+            CmdSystem.SendCmd(CustomPacketEnum.GetRewardCmd, delegate() {
                 return new GetRewardCmd(){type = RewardType.GetPet, param = source.index};
             });
             AudioAssistant.Shot ("UIButton");
@@ -148,7 +148,7 @@ namespace GAME {
         public void GetReward(string strParam) {
             var param = int.Parse (strParam);
             var type = (param <= CONST.SC_NUMBER.Length) ? RewardType.GetSC : RewardType.GetVIP;
-            CmdSystem.SendCmd((CustomPacketEnum)CustomPacketEnum.GetRewardCmd, delegate() {
+            CmdSystem.SendCmd(CustomPacketEnum.GetRewardCmd, delegate() {
                 return new GetRewardCmd(){type = type, param = param};
             });
         }
@@ -193,7 +193,7 @@ namespace GAME {
         void GetReward(RewardType type, int param)
         {
             if (TNetSystem.isConnected) {
-                CmdSystem.SendCmd((CustomPacketEnum)CustomPacketEnum.GetRewardCmd, delegate () {
+                CmdSystem.SendCmd(CustomPacketEnum.GetRewardCmd, delegate () {
                     return new GetRewardCmd () { type = type, param = param }; 
                 });
             } 
