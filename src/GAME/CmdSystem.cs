@@ -18,8 +18,8 @@ namespace GAME
         /// </summary>
         public static void SendCmd(CustomPacketEnum packet, Func<object> func)
         {
-            BinaryWriter write = TNetSystem.BeginSend(packet);
-            func().Invoke("Write", write);
+            BinaryWriter writer = TNetSystem.BeginSend(packet);
+            func().Invoke("Write", writer);
             TNetSystem.EndSend();
         }
 

@@ -9,9 +9,9 @@ namespace GAME
     {
         protected override void CommonSystemVisibleComponentVisibleChanged(VisibleComponent data, VisibleComponent group, uFrame.ECS.PropertyChangedEvent<bool> value)
         {
-            foreach (var keyValuePair in group.objects)
+            foreach (var gameObject in group.objects)
             {
-                keyValuePair.SetActive(value.CurrentValue);
+                gameObject.SetActive(value.CurrentValue);
             }
         }
 

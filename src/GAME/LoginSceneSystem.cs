@@ -67,17 +67,17 @@ namespace GAME
         /// non-empty physical address ends the search. Returns "" if no adapter has one.
         /// </summary>
         private static string GetMacAddress() {
-            var MacAddress = "";
+            var macAddress = "";
             var adapters = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces();
             foreach( var adapter in adapters ) {
                 if( adapter.Description == "en0" ) {
-                    return MacAddress = adapter.GetPhysicalAddress().ToString();
+                    return macAddress = adapter.GetPhysicalAddress().ToString();
                 } else {
-                    MacAddress = adapter.GetPhysicalAddress().ToString();
-                    if( MacAddress != "" ) break;
+                    macAddress = adapter.GetPhysicalAddress().ToString();
+                    if( macAddress != "" ) break;
                 }
             }
-            return MacAddress;
+            return macAddress;
         }
 
 

@@ -10,11 +10,11 @@ namespace GAME {
         /// </summary>
         public void SaveData( bool locally ) {
             var dataNode = new TNet.DataNode();
-            foreach( var n in sessionFields ) {
-                dataNode.AddChild( n, gf.GetFieldValue( SessionAssistant.main, n ) );
+            foreach( var fieldName in sessionFields ) {
+                dataNode.AddChild( fieldName, gf.GetFieldValue( SessionAssistant.main, fieldName ) );
             }
-            dataNode.AddChild( "field", GetField() );
-            dataNode.AddChild( "ids", GetMovementIDs() );
+            dataNode.AddChild( ROOM.FIELD, GetField() );
+            dataNode.AddChild( ROOM.IDS, GetMovementIDs() );
 
             if( locally ) {
                 var stream = new System.IO.MemoryStream();
@@ -34,18 +34,18 @@ namespace GAME {
         }
 
         private void RestoreData( TNet.DataNode dataNode ) {
-            foreach( var n in sessionFields ) {
+            foreach( var fieldName in sessionFields ) {
                 // Missing children are skipped, so values absent from a save keep their current
                 // state.
-                var child = dataNode.GetChild( n, false );
-                if( child != null ) gf.SetFieldValue( SessionAssistant.main, n, child.value );
+                var child = dataNode.GetChild( fieldName, false );
+                if( child != null ) gf.SetFieldValue( SessionAssistant.main, fieldName, child.value );
             }
-            var s1 = dataNode.GetChild<string>( "field" );
-            if( !string.IsNullOrEmpty( s1 ) ) SetField( s1 );
+            var field = dataNode.GetChild<string>( ROOM.FIELD );
+            if( !string.IsNullOrEmpty( field ) ) SetField( field );
             // Ids go after the field because they are written onto chips that SetField has just
             // placed.
-            var s2 = dataNode.GetChild<string>( "ids" );
-            if( !string.IsNullOrEmpty( s2 ) ) SetMovementIDs( s2 );
+            var ids = dataNode.GetChild<string>( ROOM.IDS );
+            if( !string.IsNullOrEmpty( ids ) ) SetMovementIDs( ids );
         }
 
         /// <summary>
@@ -81,36 +81,36 @@ namespace GAME {
             return Compression.CompressString( builder.ToString() );
         }
         public void SetField( string data ) {
-            var ss = Compression.DecompressString( data ).Split( SEP.ToCharArray() );
+            var tokens = Compression.DecompressString( data ).Split( SEP.ToCharArray() );
             string name;
             int level = 0;
             int index = 0;
             var coord = new Berry.Utils.int2();
             // Tokens are read in the order GetField wrote them. A level follows only a non-empty
             // name.
-            int count = int.Parse( ss[index++] );
+            int count = int.Parse( tokens[index++] );
             for( int i = 0; i < count; i++ ) {
-                coord.x = int.Parse( ss[index++] );
-                coord.y = int.Parse( ss[index++] );
+                coord.x = int.Parse( tokens[index++] );
+                coord.y = int.Parse( tokens[index++] );
                 // Tokens are consumed even when no slot exists at coord, keeping index aligned for
                 // the next slot.
                 var slot = Slot.GetSlot( coord );
-                name = ss[index++];
+                name = tokens[index++];
                 if( !string.IsNullOrEmpty( name ) ) {
-                    level = int.Parse( ss[index++] );
+                    level = int.Parse( tokens[index++] );
                 }
                 if( slot ) slot.SetBlock( name, level );
 
-                name = ss[index++];
+                name = tokens[index++];
                 if( !string.IsNullOrEmpty( name ) ) {
-                    level = int.Parse( ss[index++] );
+                    level = int.Parse( tokens[index++] );
                 }
                 if( slot ) slot.SetJelly( name, level );
 
-                name = ss[index++];
+                name = tokens[index++];
                 Jam.JamIt( slot, name );
 
-                name = ss[index++];
+                name = tokens[index++];
                 if( slot ) slot.SetChip( name );
             }
 
@@ -132,21 +132,19 @@ namespace GAME {
             return Compression.CompressString( builder.ToString() );
         }
         public void SetMovementIDs( string data ) {
-            var ss = Compression.DecompressString( data ).Split( SEP.ToCharArray() );
+            var tokens = Compression.DecompressString( data ).Split( SEP.ToCharArray() );
             int index = 0;
-            int lastMovementId = int.Parse( ss[index++] );
-            SessionAssistant.main.lastMovementId = lastMovementId;
+            SessionAssistant.main.lastMovementId = int.Parse( tokens[index++] );
             // lastMatchID restarts at 0 on every restore.
             SessionAssistant.main.lastMatchID = 0;
             var coord = new Berry.Utils.int2();
-            int count = int.Parse( ss[index++] );
+            int count = int.Parse( tokens[index++] );
             for( int i = 0; i < count; i++ ) {
-                coord.x = int.Parse( ss[index++] );
-                coord.y = int.Parse( ss[index++] );
-                // lastMovementId is reused for each chip's id after the session value was stored.
-                lastMovementId = int.Parse( ss[index++] );
+                coord.x = int.Parse( tokens[index++] );
+                coord.y = int.Parse( tokens[index++] );
+                var movementID = int.Parse( tokens[index++] );
                 var slot = Slot.GetSlot( coord );
-                if( slot && slot.chip ) slot.chip.movementID = lastMovementId;
+                if( slot && slot.chip ) slot.chip.movementID = movementID;
             }
         }
 

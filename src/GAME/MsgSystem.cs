@@ -43,9 +43,9 @@ namespace GAME {
         public void OnPacket(TNet.Packet response, System.IO.BinaryReader reader, System.Net.IPEndPoint source)
         {
             Debug.LogFormat("[Recv] {0}", (CustomPacketEnum)response);
-            var packet_type = System.Type.GetType("GAME." + (CustomPacketEnum)response);
-            if (packet_type == null) return;
-            var packet = Activator.CreateInstance(packet_type);
+            var packetType = System.Type.GetType("GAME." + (CustomPacketEnum)response);
+            if (packetType == null) return;
+            var packet = Activator.CreateInstance(packetType);
             if (packet == null) return;
             TNet.TypeExtensions.Invoke(packet, "Read", new object[]{reader});
             Publish(packet);
