@@ -211,8 +211,7 @@ namespace GAME
             // Moves the pet back to its Awake position and undoes the last growth, so scale and
             // mass return to 1.
             var jellySprite = group.GetComponent<UnityJellySprite>();
-            var d = group.originalPos - jellySprite.transform.localPosition;
-            jellySprite.transform.localPosition += d;
+            jellySprite.transform.localPosition = group.originalPos;
             jellySprite.SetPosition(group.transform.position, false);
             jellySprite.Scale(1 / group.lastScale);
             group.lastScale = 1;

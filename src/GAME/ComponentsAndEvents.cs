@@ -694,7 +694,7 @@ namespace GAME
         /// </summary>
         public JoinRoomMsg()
         {
-            infos = new PlayerInfo[2];
+            infos = new PlayerInfo[CONST.PLAYER_COUNT];
             for (int i = 0; i < infos.Length; ++i)
             {
                 infos[i] = new PlayerInfo();

@@ -303,8 +303,7 @@ namespace GAME
                 return;
             }
             var jellySprite = group.GetComponent<UnityJellySprite>();
-            var d = group.originalPos - jellySprite.transform.localPosition;
-            jellySprite.transform.localPosition += d;
+            jellySprite.transform.localPosition = group.originalPos;
             jellySprite.SetPosition(group.transform.position, false);
 
             // Unlike back-to-back, the start applies the current jam share instead of resetting
