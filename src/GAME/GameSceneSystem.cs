@@ -160,7 +160,7 @@ namespace GAME {
         
         public void OnInviteButton(NormalButton button)
         {
-            var roomType = 7.ToString();
+            var rewardType = ((int)RewardType.GetWX).ToString();
             var name = UserSystem.me.customData.Query(DB.NICKNAME, "");
             // GetString returns an empty string when "ext_address" is unset. The link carries the
             // server and room number so the friend can open this room.
@@ -168,7 +168,7 @@ namespace GAME {
             var number = GameSystem.Instance.JoinRoomMsg.roomID.ToString();
             var jc = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
             var jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            jo.Call("shareUrl", 0, string.Format("http://match.game.example/share.html?server={0}&room={1}", server, number), string.Format("{0} 邀请你一起玩\n《消消食神大战》", name), "在浏览器中打开链接，可直接进入好友场", roomType);
+            jo.Call("shareUrl", (int)WXReqScene.WXSceneSession, string.Format("http://match.game.example/share.html?server={0}&room={1}", server, number), string.Format("{0} 邀请你一起玩\n《消消食神大战》", name), "在浏览器中打开链接，可直接进入好友场", rewardType);
         }
 
         protected override void GameSceneSystemRoomLevelMaskCreated(RoomLevelMask data, RoomLevelMask group)
